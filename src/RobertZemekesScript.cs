@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RobertZemekesScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        // Orthographic size is half the view height, so this keeps the visible width fixed at 20.6
+        // world units.
+        float j = 10.3f * Screen.height / Screen.width; 
+        Camera.main.orthographicSize = j;
+    }
+}
