@@ -93,6 +93,7 @@ public class Menu_Script : MonoBehaviour {
     public  Button  blockPlayBtn;
     public Text blockText;
     public GameObject cheatImg;
+    public GameObject creditsPanel;
 
     /// <summary>
     /// Copies four level starting positions when the menu is created, so play_pressed accepts level
@@ -205,6 +206,11 @@ public class Menu_Script : MonoBehaviour {
                     break;
             }
         }       
+        if (global_value.isOpenCreditsPanel)
+        {
+            global_value.isOpenCreditsPanel = false;
+            creditsPanel.SetActive(true);
+        }
     }
     
     public void Start() {
