@@ -59,6 +59,9 @@ public static class Scenes
         return t;
     }
 
+    /// <summary>The menu built last.</summary>
+    public static Menu_Script LastMenu;
+
     public static Menu_Script Menu()
     {
         var root = Obj("MenuScene", active: false);
@@ -108,6 +111,7 @@ public static class Scenes
         m.cheatImg = Obj("CheatImage", c, active: false);
         m.creditsPanel = Obj("CreditsPanel", c, active: false);
 
+        LastMenu = m;
         root.SetActive(true);
         return m;
     }
