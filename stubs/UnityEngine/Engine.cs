@@ -80,20 +80,27 @@ namespace UnityEngine
                 if (IsLive(mb)) Send(mb, "OnApplicationPause", paused);
         }
 
-        /// <summary>Drags the pointer from one screen point to another over some frames on the target's drag handlers.</summary>
+        static PointerEventData drag;
+
+        /// <summary>Presses on the target and drags the pointer to a screen point over some frames; the drag lasts until Release.</summary>
         public static void Drag(GameObject target, Vector2 from, Vector2 to, int frames = 5)
         {
-            var data = new PointerEventData { position = from };
-            foreach (var h in target.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+            drag = new PointerEventData { position = from };
+            foreach (var h in target.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(drag);
             for (int i = 1; i <= frames; i++)
             {
                 Vector2 p = from + (to - from) * (i / (float)frames);
-                data.delta = p - data.position;
-                data.position = p;
-                foreach (var h in target.GetComponents<IDragHandler>()) h.OnDrag(data);
+                drag.delta = p - drag.position;
+                drag.position = p;
+                foreach (var h in target.GetComponents<IDragHandler>()) h.OnDrag(drag);
                 Frame();
             }
-            foreach (var h in target.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+        }
+
+        /// <summary>Lifts the pointer that Drag holds down.</summary>
+        public static void Release(GameObject target)
+        {
+            foreach (var h in target.GetComponents<IEndDragHandler>()) h.OnEndDrag(drag);
         }
 
         /// <summary>A blank sprite standing in for missing art.</summary>
