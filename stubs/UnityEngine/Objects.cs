@@ -18,6 +18,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)Engine.Clone(original, position, rotation);
+        /// <summary>Every loaded component of the type on an active object.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed).ToArray();
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
         {
