@@ -29,8 +29,12 @@ namespace DigitalRuby.Pooling
             if (obj != null) list.Remove(obj);
             else
             {
-                obj = Object.Instantiate(prefabs[key]);
-                obj.SetActive(false);
+                // Copied switched off, so that the copy is switched on once, below.
+                var prefab = prefabs[key];
+                bool wasActive = prefab.activeSelf;
+                prefab.SetActive(false);
+                obj = Object.Instantiate(prefab);
+                prefab.SetActive(wasActive);
                 keyOf[obj] = key;
             }
             obj.SetActive(true);

@@ -192,4 +192,39 @@ public static class Support
         ai.stSprite = Engine.Sprite("bullet");
         return b;
     }
+
+    public static GameObject Chest()
+    {
+        var c = Engine.Prefab("chest");
+        c.AddComponent<SpriteRenderer>();
+        c.AddComponent<BoxCollider2D>();
+        var ai = c.AddComponent<treasure_AI>();
+        ai.treasure_open_sprites = Scenes.Sprites("chest", 3);
+        ai.child_gold_effect = Child(c, "gold", active: false);
+        ai.audio = c.AddComponent<AudioSource>();
+        return c;
+    }
+
+    public static GameObject Bird()
+    {
+        var b = Engine.Prefab("bird");
+        b.AddComponent<CircleCollider2D>();
+        var ai = b.AddComponent<birdAI>();
+        ai.myRenderer = b.AddComponent<SpriteRenderer>();
+        ai.Sprites = Scenes.Sprites("bird", 4);
+        ai.childGoldCollect = Child(b, "gold", active: false);
+        ai.audio = b.AddComponent<AudioSource>();
+        return b;
+    }
+
+    public static GameObject Satellite()
+    {
+        var s = Engine.Prefab("satellite");
+        s.AddComponent<CircleCollider2D>();
+        var ai = s.AddComponent<satellite_script>();
+        (ai.radiusA, ai.radiusB, ai.speedSatellite) = (4, 2, 1);
+        ai.childGoldCollect = Child(s, "gold", active: false);
+        ai.audio = s.AddComponent<AudioSource>();
+        return s;
+    }
 }

@@ -260,3 +260,209 @@ public class TowerTests : EngineTest
         Assert.Equal(215f, pooled.transform.position.y);
     }
 }
+
+public class PickupAndLaserTests : EngineTest
+{
+    static int Gold() => PlayerPrefs.GetInt("gold");
+
+    [Fact]
+    public void J22_a_tapped_firefly_pays_its_gold_once_with_the_coins_effect_and_the_HUD_count()
+    {
+        PlayerPrefs.SetInt("gold", 100);
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        var fly = Spawn("firefly", Scenes.FireflyPrefab(), new Vector3(0, 35, 0));
+        Engine.Run(0.7f);
+        var before = fly.transform.position;
+        Engine.Run(0.5f);
+        Assert.True((fly.transform.position - before).magnitude > 0.1f);
+
+        TapAt(fly.transform.position);
+        Engine.Frame();
+        int paid = Gold() - 100;
+        Assert.InRange(paid, 100, 124);
+        Assert.Equal(paid, global_value.collected_treasure);
+        Assert.True(t.coinsEffect.isPlaying);
+        Assert.Equal((100 + paid).ToString(), t.coins.GetComponent<Text>().text);
+        Assert.True(fly.GetComponent<firefly_AI>().child_gold_collect.activeSelf);
+
+        Engine.Run(0.2f);
+        TapAt(fly.transform.position);
+        Engine.Frame();
+        Assert.Equal(100 + paid, Gold());
+    }
+
+    [Fact]
+    public void Each_pickup_pays_its_own_gold_range()
+    {
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        int Collect(GameObject pickup)
+        {
+            int before = Gold();
+            TapAt(pickup.transform.position);
+            Engine.Frame();
+            return Gold() - before;
+        }
+        var chest = Spawn("chest", Chest(), new Vector3(0, 36, 0));
+        Engine.Run(0.2f);
+        Assert.Equal(8.75f, System.Math.Abs(chest.transform.position.x));
+        Assert.InRange(Collect(chest), 125, 174);
+        Engine.Run(0.3f);
+        Assert.Same(chest.GetComponent<treasure_AI>().treasure_open_sprites[2], chest.GetComponent<SpriteRenderer>().sprite);
+
+        var bird = Spawn("bird", Bird(), new Vector3(0, 30, 0));
+        Engine.Run(0.12f);
+        Engine.Run(5f);
+        Near(new Vector3(-21, 43, 0), bird.transform.position, 0.5f);
+        Assert.InRange(Collect(bird), 175, 224);
+
+        var satellite = Spawn("satellite", Satellite(), new Vector3(0, 0, 0));
+        Engine.Run(0.5f);
+        Assert.InRange(satellite.transform.position.y, 28f, 32f);
+        Assert.InRange(Collect(satellite), 225, 299);
+        Engine.Run(3f);
+        Assert.False(satellite.activeSelf);
+    }
+
+    [Fact]
+    public void Pickups_go_back_to_the_pool_once_the_hero_is_past_and_their_spline_stops()
+    {
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        var bird = Spawn("bird", Bird(), new Vector3(0, 30, 0));
+        Engine.Run(4f);
+        t.hero.transform.position = new Vector3(0, 60, 0);
+        Engine.Run(2f);
+        Assert.False(bird.activeSelf);
+        var stopped = bird.transform.position;
+        bird.SetActive(true);
+        Engine.Frame();
+        Assert.Equal(stopped, bird.transform.position);
+        Assert.Same(bird, SpawningPool.CreateFromCache("bird"));
+    }
+
+    [Fact]
+    public void J23_the_laser_kills_the_nearest_enemy_in_range_spends_a_charge_and_cools_down()
+    {
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        var laser = t.laser;
+        Assert.Equal("3", laser.countChargesTEXT.text);
+        var near = Spawn("ghost", Scenes.GhostPrefab(), new Vector3(3, 30, 0));
+        var far = SpawningPool.CreateFromCache("ghost");
+        far.transform.position = new Vector3(0, 34, 0);
+        var outOfRange = SpawningPool.CreateFromCache("ghost");
+        outOfRange.transform.position = new Vector3(0, 36.5f, 0);
+        laser.PewPewPew();
+        Engine.Frame();
+        Assert.False(near.activeSelf);
+        Assert.True(far.activeSelf);
+        Assert.Equal("2", laser.countChargesTEXT.text);
+        Assert.True(laser.spriteRenderers[0].enabled);
+        Assert.True(laser.coolDownImg.GetComponent<Image>().fillAmount < 0.05f);
+
+        laser.PewPewPew();
+        Engine.Frame();
+        Assert.True(far.activeSelf);
+        Engine.Run(1.7f);
+        Assert.False(laser.spriteRenderers[0].enabled);
+        laser.PewPewPew();
+        Engine.Frame();
+        Assert.False(far.activeSelf);
+        Engine.Run(1.8f);
+        laser.PewPewPew();
+        Engine.Frame();
+        Assert.True(outOfRange.activeSelf);
+        Assert.Equal("1", laser.countChargesTEXT.text);
+    }
+
+    [Fact]
+    public void Intellect_adds_laser_range_charges_and_a_shorter_cooldown()
+    {
+        global_value.intelect = 0.66f;
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        Assert.Equal("5", t.laser.countChargesTEXT.text);
+        var ghost = Spawn("ghost", Scenes.GhostPrefab(), new Vector3(0, 36.5f, 0));
+        t.laser.PewPewPew();
+        Engine.Frame();
+        Assert.False(ghost.activeSelf);
+        Assert.Equal(2.9f, t.laser.cooldownTime, 3);
+    }
+
+    [Fact]
+    public void Each_enemy_kind_that_the_laser_hits_dies_its_own_way()
+    {
+        var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
+        t.laser.startCountСharges = 20;
+        t.laser.Start();
+        void Shoot(GameObject enemy)
+        {
+            enemy.transform.position = new Vector3(2, 30, 0);
+            Engine.Frame();
+            t.laser.PewPewPew();
+            Engine.Frame();
+        }
+        void Cool() => Engine.Run(2f);
+
+        var bat = Spawn("bat", Bat(), new Vector3(2, 30, 0));
+        Shoot(bat);
+        Assert.Equal("triangle", bat.tag);
+        Engine.Run(1f);
+        Assert.True(bat.transform.position.y < 29);
+        Engine.Run(1.1f);
+        Assert.False(bat.activeSelf);
+
+        var boom = Spawn("BOOMbat", BoomBat(), new Vector3(2, 30, 0));
+        Shoot(boom);
+        Assert.True(boom.GetComponent<BOOMbatAI>().explosion.activeSelf);
+        Assert.True(BatBurst().isPlaying);
+        Cool();
+        Assert.False(boom.activeSelf);
+
+        foreach (var name in new[] { "StoneTurret", "LaserTurret" })
+        {
+            var turret = Spawn(name, StoneTurret(name), new Vector3(2, 30, 0));
+            Engine.Run(0.3f);
+            Shoot(turret);
+            Assert.False(turret.GetComponent<shoot_AI>().headRenderer.enabled);
+            Cool();
+            Assert.False(turret.activeSelf);
+        }
+
+        var drone = Spawn("drone", Drone(), new Vector3(2, 30, 0));
+        Shoot(drone);
+        Assert.True(drone.GetComponent<drone_AI>().dustPS.activeSelf);
+        Assert.Equal(1f, drone.GetComponent<Rigidbody2D>().gravityScale);
+        Engine.Run(4.1f);
+        Assert.False(drone.activeSelf);
+
+        var spider = Spawn("TeslaSpider", Spider(), new Vector3(2, 30, 0));
+        Engine.Run(0.6f);
+        Shoot(spider);
+        Assert.Equal(1f, spider.GetComponent<Spider_AI>().colliderSpider.radius);
+        Engine.Run(3.1f);
+        Assert.False(spider.activeSelf);
+
+        var bossBat = Object.Instantiate(BossBat());
+        Shoot(bossBat);
+        Engine.Run(2.2f);
+        Assert.True(bossBat == null);
+
+        var finalDrone = Object.Instantiate(Drone("droneFINALFIGHT"));
+        Shoot(finalDrone);
+        Assert.True(finalDrone.GetComponent<drone_AI_finalFight>().dustPS.activeSelf);
+        Engine.Run(4.1f);
+        Assert.True(finalDrone == null);
+
+        var ricochet = Spawn("ricochet turret", RicochetTurret(), new Vector3(2, 30, 0));
+        Engine.Run(0.6f);
+        Shoot(ricochet);
+        Assert.True(ricochet.GetComponent<ricochetTurrret_AI>().shards.activeSelf);
+        Cool();
+        Assert.False(ricochet.activeSelf);
+        Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+    }
+}
