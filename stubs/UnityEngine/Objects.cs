@@ -90,7 +90,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] internal bool enabledValue = true;
+        internal bool enabledValue = true;
         public bool enabled
         {
             get => enabledValue;

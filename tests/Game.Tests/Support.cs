@@ -165,7 +165,7 @@ public static class Support
 
     public static GameObject RicochetTurret()
     {
-        var t = Enemy("ricochet turret", 8);
+        var t = Enemy("ricochet turret", 12);
         t.AddComponent<ricochetPlacer>();
         var ai = t.AddComponent<ricochetTurrret_AI>();
         ai.spawnPoint = Enumerable.Range(0, 3).Select(i => Child(t, "spawn" + i).transform).ToArray();
