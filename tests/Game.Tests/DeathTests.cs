@@ -187,6 +187,7 @@ public class DeathTests : EngineTest
     public void J34_escape_pauses_time_and_sound_and_continue_ramps_time_back_in_five_steps()
     {
         var t = Tower();
+        t.hero.Hold(new Vector3(0, 30, 0));
         var pause = t.menu.menu_items[0];
         Engine.Press(KeyCode.Escape);
         Engine.Frame();
