@@ -309,8 +309,7 @@ namespace UnityEngine
                 if (mb.started && IsLive(mb)) Send(mb, "FixedUpdate");
             foreach (var rb in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
             {
-                if (rb.isKinematic) continue;
-                rb.velocity += new Vector2(0, -9.81f * rb.gravityScale * Time.fixedDeltaTime);
+                if (!rb.isKinematic) rb.velocity += new Vector2(0, -9.81f * rb.gravityScale * Time.fixedDeltaTime);
                 rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
             }
             Triggers();

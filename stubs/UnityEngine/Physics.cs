@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): plain 2D bodies and colliders. Bodies move
-// by velocity and gravity; colliders overlap as boxes and circles (rotation ignored) and only
+// by velocity and gravity (kinematic ones by velocity alone, taking no force); colliders overlap as boxes and circles (rotation ignored) and only
 // send trigger messages, with no solid collisions.
 using System;
 
@@ -12,8 +12,8 @@ namespace UnityEngine
         public float mass = 1f;
         public bool isKinematic;
 
-        /// <summary>Changes the velocity by force / mass over one physics step.</summary>
-        public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
+        /// <summary>Changes the velocity by force / mass over one physics step; a kinematic body takes no force.</summary>
+        public void AddForce(Vector2 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
         public void AddForceAtPosition(Vector2 force, Vector2 position) => AddForce(force);
     }
 

@@ -18,7 +18,7 @@ public class DeathTests : EngineTest
         t.pad.transform.position = new Vector3(0, height, 0);
         t.hero.Jump();
         t.pad.transform.position = new Vector3(0, -100, 0);
-        t.hero.Body().isKinematic = false;
+        t.hero.Body().gravityScale = 1.7f;
         RunUntil(() => Time.timeScale == 0);
         return t;
     }

@@ -158,6 +158,7 @@ public class HazardTests : EngineTest
         Assert.Contains(bat, h.batsCurrent);
         Assert.True(h.batEffectChild.activeSelf);
         Assert.Equal(-550 * 0.02f, h.Body().velocity.y, 2);
+        h.Body().velocity = new Vector2(0, 0);
         Engine.Run(0.2f);
         Near(h.transform.position - new Vector3(0, 0.3f, 0), bat.transform.position);
 
@@ -260,7 +261,7 @@ public class HazardTests : EngineTest
         RunUntil(() => t.hero.Body().velocity.magnitude > 1, 2);
         Assert.Equal(650 * 0.02f, t.hero.Body().velocity.magnitude, 1);
 
-        RunUntil(() => ai.dustPS.activeSelf, 15);
+        RunUntil(() => { t.hero.Hold(HeroAt); return ai.dustPS.activeSelf; }, 15);
         Assert.True(ai.dustPS.activeSelf);
         Assert.Equal(2f, ai.collider.radius);
         Engine.Run(4.1f);

@@ -16,10 +16,10 @@ public static class Support
 
     public static Rigidbody2D Body(this herojump_script hero) => hero.GetComponent<Rigidbody2D>();
 
-    /// <summary>Holds the hero still at a point (a kinematic body does not move by itself).</summary>
+    /// <summary>Stops the hero at a point with no gravity: it stays there until something moves it.</summary>
     public static void Hold(this herojump_script hero, Vector3 at)
     {
-        hero.Body().isKinematic = true;
+        hero.Body().gravityScale = 0;
         hero.Body().velocity = new Vector2(0, 0);
         hero.transform.position = at;
     }

@@ -64,8 +64,9 @@ public class TowerTests : EngineTest
 
         // A lower pad makes the hero jump but keeps the height.
         h.Hold(new Vector3(0, tap.y - 2, 0));
-        TapAt(new Vector3(0, tap.y - 2.5f, 0));
-        Engine.Run(0.3f);
+        h.Body().gravityScale = 1.7f;
+        TapAt(new Vector3(0, tap.y - 3.5f, 0));
+        RunUntil(() => h.Body().velocity.y > 5, 1);
         Assert.True(h.Body().velocity.y > 5);
         Assert.Equal(tap.y, global_value.height, 3);
     }
@@ -162,13 +163,14 @@ public class TowerTests : EngineTest
         h.Hold(new Vector3(0, 530, 0));
         h.Body().velocity = new Vector2(0, 3);
         Engine.Frame();
-        Assert.Equal(529.2f, cam.position.y, 3);
+        Assert.Equal(h.transform.position.y - 0.8f, cam.position.y, 3);
+        float followed = cam.position.y;
         h.transform.position = new Vector3(0, 535, 0);
         h.Body().velocity = new Vector2(0, -3);
         Engine.Frame();
-        Assert.Equal(529.2f, cam.position.y, 3);
+        Assert.Equal(followed, cam.position.y);
 
-        h.Body().isKinematic = false;
+        h.Body().gravityScale = 1.7f;
         RunUntil(() => Time.timeScale == 0);
         Assert.True(t.menu.death_menu_items[0].activeSelf);
         Assert.True(h.transform.position.y < cam.position.y - size);
@@ -196,11 +198,12 @@ public class TowerTests : EngineTest
 
         var h = t.hero;
         h.Hold(new Vector3(0, cam.position.y + 10, 0));
+        float held = cam.position.y;
         h.Body().velocity = new Vector2(0, 5);
         t.camera.BlockCamera();
         Engine.Frame();
-        float held = cam.position.y;
         Assert.Equal(held, cam.position.y);
+        h.Body().velocity = new Vector2(0, 0);
         t.camera.UnblockCamera();
         Engine.Run(0.3f);
         Assert.InRange(cam.position.y, held + 1, held + 3);
