@@ -26,7 +26,11 @@ public static class Scenes
     public static GameObject Obj(string name, Transform parent = null, string tag = "Untagged", bool active = true)
     {
         var go = new GameObject(name) { tag = tag };
-        if (parent != null) go.transform.SetParent(parent);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent);
+            go.transform.localPosition = new Vector3(0, 0, 0);
+        }
         go.SetActive(active);
         return go;
     }

@@ -261,7 +261,7 @@ namespace UnityEngine
             {
                 bool moved;
                 try { moved = co.stack.Peek().MoveNext(); }
-                catch (Exception e) { Log(e); moved = false; co.stack.Clear(); }
+                catch (Exception e) { Log(e); co.stack.Clear(); break; }
                 if (!coroutines.Contains(co)) return;
                 if (!moved) { co.stack.Pop(); continue; }
                 object y = co.stack.Peek().Current;
@@ -456,7 +456,7 @@ namespace UnityEngine
                 bool engineType = t.Assembly == typeof(Engine).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || engineType)) continue;
+                    if (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || f.IsInitOnly || !(f.IsPublic || engineType)) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
