@@ -349,6 +349,7 @@ public class PickupAndLaserTests : EngineTest
     public void J23_the_laser_kills_the_nearest_enemy_in_range_spends_a_charge_and_cools_down()
     {
         var t = Tower();
+        t.monsters.is_spawn_blocked = true;
         t.hero.Hold(new Vector3(0, 30, 0));
         var laser = t.laser;
         Assert.Equal("3", laser.countChargesTEXT.text);
@@ -378,6 +379,7 @@ public class PickupAndLaserTests : EngineTest
         Engine.Frame();
         Assert.True(outOfRange.activeSelf);
         Assert.Equal("1", laser.countChargesTEXT.text);
+        Assert.Same(near, SpawningPool.CreateFromCache("ghost"));
     }
 
     [Fact]
