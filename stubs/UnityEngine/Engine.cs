@@ -89,9 +89,7 @@ namespace UnityEngine
             foreach (var h in target.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(drag);
             for (int i = 1; i <= frames; i++)
             {
-                Vector2 p = from + (to - from) * (i / (float)frames);
-                drag.delta = p - drag.position;
-                drag.position = p;
+                drag.position = from + (to - from) * (i / (float)frames);
                 foreach (var h in target.GetComponents<IDragHandler>()) h.OnDrag(drag);
                 Frame();
             }
@@ -212,17 +210,12 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's message by name, if it has one; exceptions are logged, as Unity does.</summary>
-        internal static object Send(MonoBehaviour mb, string message, object arg = null)
+        internal static void Send(MonoBehaviour mb, string message, object arg = null)
         {
             var m = FindMethod(mb.GetType(), message);
-            if (m == null) return null;
-            try
-            {
-                object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (result is IEnumerator routine && mb.owner.activeInHierarchy) StartCoroutine(mb, routine, message);
-                return result;
-            }
-            catch (TargetInvocationException e) { Log(e.InnerException); return null; }
+            if (m == null) return;
+            try { m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+            catch (TargetInvocationException e) { Log(e.InnerException); }
         }
 
         static void Log(Exception e)

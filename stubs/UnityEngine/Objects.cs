@@ -58,7 +58,6 @@ namespace UnityEngine
             components.Add(transform);
             Engine.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public T AddComponent<T>() where T : Component => (T)Engine.AddComponent(this, typeof(T), true);
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
@@ -82,7 +81,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject owner;
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
+        public string tag => owner.tag;
         public override string name { get => owner.name; set => owner.name = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();

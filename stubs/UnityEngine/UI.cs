@@ -2,7 +2,7 @@
 // a host sets a toggle or presses a button by calling the handler the scene wires to it.
 namespace UnityEngine
 {
-    public sealed class RectOffset { public int left, right, top, bottom; }
+    public sealed class RectOffset { public int right; }
 }
 
 namespace UnityEngine.UI

@@ -4,8 +4,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class EngineTest
+public abstract class EngineTest : System.IDisposable
 {
+    /// <summary>No script may have thrown during the test.</summary>
+    public void Dispose() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+
     protected EngineTest()
     {
         Engine.Reset();

@@ -339,6 +339,7 @@ public class HazardTests : EngineTest
         beam.AddComponent<BoxCollider2D>().size = new Vector2(30, 30);
         var ufoAI = beam.AddComponent<ufo_AI>();
         (ufoAI.UFO, ufoAI.goodLight, ufoAI.badLight, ufoAI.lighTransform) = (ufo, Engine.Sprite("good"), Engine.Sprite("bad"), Child(beam, "light").transform);
+        h.transform.position = new Vector3(20, 105, 0);
         var ufoObj = Spawn("ufo", ufo, new Vector3(0, 90, 0));
         Engine.Run(0.1f);
         Assert.Equal(100f, ufoObj.transform.position.y);
