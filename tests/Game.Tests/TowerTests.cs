@@ -262,7 +262,26 @@ public class TowerTests : EngineTest
         Assert.True(pooled.activeSelf);
         Assert.Equal(215f, pooled.transform.position.y);
     }
+    [Fact]
+    public void The_spawner_takes_its_monster_list_from_its_own_level_band()
+    {
+        var t = Tower();
+        t.monsters.monstersL2 = new[] { "bat" };
+        SpawningPool.AddPrefab("bat", Bat());
+        t.camera.enabled = false;
+        Camera.main.transform.position = new Vector3(0, 468, -5);
+        t.hero.Hold(new Vector3(0, 30, 0));
+        Engine.Run(2.1f);
+        Assert.Empty(Object.FindObjectsOfType<bat_AI>());
+        Assert.NotEmpty(Object.FindObjectsOfType<ghost_AI>());
+
+        Camera.main.transform.position = new Vector3(0, 469, -5);
+        t.hero.transform.position = new Vector3(0, 500, 0);
+        Engine.Run(1f);
+        Assert.NotEmpty(Object.FindObjectsOfType<bat_AI>());
+    }
 }
+
 
 public class PickupAndLaserTests : EngineTest
 {
