@@ -350,6 +350,11 @@ public class HazardTests : EngineTest
         float good = Push(new Vector3(0, 90, 0)).y;
         Assert.True(bad < 0 && good > 0);
         Assert.Equal(0f, Push(new Vector3(0, 140, 0)).y);
+
+        // Once the hero is past, each goes back to the pool.
+        h.transform.position = new Vector3(0, 200, 0);
+        Engine.Run(2.6f);
+        Assert.All(new[] { p, holeObj, ufoObj }, o => Assert.False(o.activeSelf));
     }
 
     [Fact]
@@ -380,11 +385,14 @@ public class HazardTests : EngineTest
         var head = Scenes.Obj("wormHead");
         head.AddComponent<BoxCollider2D>();
         head.AddComponent<worm_collide>();
-        head.transform.position = new Vector3(0, 90, 0);
+        head.transform.position = new Vector3(0, 60, 0);
         h.transform.position = head.transform.position;
         h.Body().velocity = new Vector2(5, -10);
         Engine.Frame();
         Assert.Equal(new Vector2(1, -2 + 140 * 0.02f), h.Body().velocity);
+        h.transform.position = new Vector3(0, 66, 0);
+        Engine.Run(1.1f);
+        Assert.False(parent.activeSelf);
 
         var chameleon = Scenes.Obj("chameleon", active: false);
         chameleon.AddComponent<CircleCollider2D>().radius = 5;

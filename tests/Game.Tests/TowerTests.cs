@@ -119,6 +119,22 @@ public class TowerTests : EngineTest
         h.transform.position = new Vector3(3, 60, 0);
         Engine.Frame();
         Assert.Equal(-300 * 0.02f, h.Body().velocity.x, 3);
+
+        // A platform bounces the hero only when it sits well below the camera's lower edge.
+        var platform = Scenes.Obj("platform", null, "platform");
+        platform.AddComponent<BoxCollider2D>();
+        float bottom = Camera.main.transform.position.y - Camera.main.orthographicSize;
+        platform.transform.position = new Vector3(-2, bottom - 1, 0);
+        h.transform.position = platform.transform.position;
+        h.Body().velocity = new Vector2(0, -3);
+        Engine.Frame();
+        Assert.Equal(-3f, h.Body().velocity.y, 1);
+        platform.transform.position = new Vector3(-2, bottom - 2, 0);
+        h.transform.position = new Vector3(-2, 100, 0);
+        Engine.Frame();
+        h.transform.position = platform.transform.position;
+        Engine.Frame();
+        Assert.Equal(new Vector2(50 * 0.02f, 500 * 0.02f), h.Body().velocity);
     }
 
     [Fact]
