@@ -38,7 +38,7 @@ namespace UnityEngine.UI
 
     public sealed class Slider : Selectable
     {
-        public float minValue = 0f, maxValue = 1f;
+        internal float minValue = 0f, maxValue = 1f;
         float current;
         public float value { get => current; set => current = System.Math.Clamp(value, minValue, maxValue); }
     }
