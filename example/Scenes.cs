@@ -35,8 +35,8 @@ public static class Scenes
         return go;
     }
 
-    public static T Add<T>(string name, Transform parent, bool active = true) where T : Component
-        => Obj(name, parent, active: active).AddComponent<T>();
+    public static T Add<T>(string name, Transform parent) where T : Component
+        => Obj(name, parent).AddComponent<T>();
 
     public static Sprite[] Sprites(string name, int count)
         => Enumerable.Range(0, count).Select(i => Engine.Sprite(name + i)).ToArray();

@@ -242,7 +242,7 @@ namespace UnityEngine
                 return null;
             }
             var co = new Coroutine { owner = mb, name = name };
-            co.stack.Push(routine);
+            co.routine = routine;
             coroutines.Add(co);
             Step(co);
             return co;
@@ -250,21 +250,14 @@ namespace UnityEngine
 
         static void Step(Coroutine co)
         {
-            while (co.stack.Count > 0)
-            {
-                bool moved;
-                try { moved = co.stack.Peek().MoveNext(); }
-                catch (Exception e) { Log(e); co.stack.Clear(); break; }
-                if (!coroutines.Contains(co)) return;
-                if (!moved) { co.stack.Pop(); continue; }
-                object y = co.stack.Peek().Current;
-                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-                co.waitingFor = y is WaitForSeconds w ? (object)(Time.time + w.seconds) : y;
-                co.yieldFrame = frameCount;
-                return;
-            }
-            co.done = true;
-            coroutines.Remove(co);
+            bool moved;
+            try { moved = co.routine.MoveNext(); }
+            catch (Exception e) { Log(e); moved = false; }
+            if (!coroutines.Contains(co)) return;
+            if (!moved) { coroutines.Remove(co); return; }
+            object y = co.routine.Current;
+            co.waitingFor = y is WaitForSeconds w ? (object)(Time.time + w.seconds) : y;
+            co.yieldFrame = frameCount;
         }
 
         static void ResumeCoroutines(bool fixedStep)
@@ -275,7 +268,6 @@ namespace UnityEngine
                 object w = co.waitingFor;
                 bool ready = fixedStep ? w is WaitForFixedUpdate
                     : w is float at ? Time.time >= at - 1e-5f
-                    : w is Coroutine inner ? inner.done
                     : !(w is WaitForFixedUpdate) && frameCount > co.yieldFrame;
                 if (ready) Step(co);
             }

@@ -124,10 +124,9 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object waitingFor;
         internal int yieldFrame;
-        internal bool done;
     }
 
     public class YieldInstruction { }
