@@ -206,6 +206,7 @@ public class FinalFight : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     padScript.enabled = false;
     sideTouch.enabled = false;
+    heroRgBody.velocity = new Vector2(0, 0);
     heroRgBody.gravityScale = 0;
     heroRgBody.isKinematic = true;
     cameraCollider.enabled = false;

@@ -177,6 +177,7 @@ public class Menu_Script : MonoBehaviour {
         // Loads scene build index 3 with the chosen start position and level.
         global_value.starting_position = levels_starts[level];
         global_value.currentHeightlevel = level;
+        global_value.isFinalFight = false;
         SceneManager.LoadScene(3);
     }
 
@@ -496,6 +497,7 @@ public class Menu_Script : MonoBehaviour {
                 float currentStat = PlayerPrefs.GetFloat(hero + heroSelectNow);                
                 PlayerPrefs.SetFloat(hero + heroSelectNow, currentStat + 0.33f);
                 PlayerPrefs.SetInt("gold", GoldCoins - gold);
+                isHeroSelect(heroSelectNow);
                 
             }
         }

@@ -19,7 +19,7 @@ public class ScrollSnapRect : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 	private float pointerStartX;
 
 	void Update () {
-		if (isLerp) {
+		if (isLerp && !isDrag) {
 			Vector3 p = container.localPosition;
 			p.x += (lerpTo - p.x) * Mathf.Max (0.1f, lerpSpeed * Time.deltaTime);
 			// Close enough: snap on the page and stop.

@@ -24,6 +24,8 @@ public class SuckingPlacer : MonoBehaviour {
     {
         while(true)
         {
+            // Waits first, so the check reads the place the spawner gave the hole after OnEnable.
+            yield return new WaitForSeconds(1f);
             // Checked once a second; only a hero more than 15 units above counts, so holes below
             // the screen get recycled.
             if (heroTransform.position.y - myTransform.position.y > 15f)
@@ -33,7 +35,6 @@ public class SuckingPlacer : MonoBehaviour {
                 // never runs twice for one spawn.
                 SpawningPool.ReturnToCache(gameObject);
             }
-            yield return new WaitForSeconds(1f);
         }
     }
 }

@@ -84,7 +84,7 @@ public class camera_script : MonoBehaviour
 
 		AmbientColor (myTrans.position.y);
 	}
-	bool lightDisabled = true;
+	bool lightDisabled = false;
 	bool lightSystemActive = true;
 	void AmbientColor (float y)
 	{

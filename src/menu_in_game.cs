@@ -329,10 +329,9 @@ public class menu_in_game : MonoBehaviour
 			else if (!global_value.isFinalFight)
             {
                 // The price grows with each revive: the traveled-height cost times
-                // 1.2^countBuyout, cast to int before multiplying, so 1.2^0..1.2^3 all truncate to
-                // 1 and 1.2^4 = 2.07 gives 2; a cost of 300 stays 300 for the first four buyouts,
-                // then becomes 600.
-                costBuyout.text = (PlayerPrefs.GetInt("currentTraveledCostHeight") * (int)Mathf.Pow(1.2f, countBuyout  )).ToString();
+                // 1.2^countBuyout, cast to int after multiplying; a cost of 300 gives 300, 360,
+                // 432, 518.
+                costBuyout.text = ((int)(PlayerPrefs.GetInt("currentTraveledCostHeight") * Mathf.Pow(1.2f, countBuyout  ))).ToString();
             }
         }
         else if (isRefused)
@@ -654,7 +653,7 @@ public class menu_in_game : MonoBehaviour
         {
             // This must match the price shown in show_death_menu exactly, or the player is charged
             // a different amount than displayed.
-            coins = PlayerPrefs.GetInt("gold") - PlayerPrefs.GetInt("currentTraveledCostHeight") * (int)Mathf.Pow(1.2f, countBuyout);
+            coins = PlayerPrefs.GetInt("gold") - (int)(PlayerPrefs.GetInt("currentTraveledCostHeight") * Mathf.Pow(1.2f, countBuyout));
         }
 
         if (coins < 0)

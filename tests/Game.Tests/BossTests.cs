@@ -161,12 +161,18 @@ public class BossTests : EngineTest
         Assert.False(t.camera.enabled);
         Assert.Equal(1.7f, h.Body().gravityScale);
 
-        // A hundred seconds of fighting while the cage cracks in stages.
+        // A hundred seconds of fighting while the cage cracks in stages; the last jump, from a tap, is not held.
         var stages = new List<Sprite>();
+        int free = (int)(99.3f / Engine.FrameTime);
         for (int i = 0; i < 101 / Engine.FrameTime && f.timeBar.activeSelf; i++)
         {
-            h.Hold(new Vector3(0, 3488, 0));
-            Engine.Frame();
+            if (i < free) h.Hold(new Vector3(0, 3488, 0));
+            if (i == free)
+            {
+                h.Body().gravityScale = 1.7f;
+                TapAt(h.transform.position - new Vector3(0, 2, 0));
+            }
+            else Engine.Frame();
             if (f.fakeRenderer.sprite != null && !stages.Contains(f.fakeRenderer.sprite)) stages.Add(f.fakeRenderer.sprite);
             if (i == (int)(50 / Engine.FrameTime)) Assert.InRange(slider.value, 0.45f, 0.53f);
         }
@@ -177,7 +183,9 @@ public class BossTests : EngineTest
         Assert.Equal(0f, f.glassShards1.emission.rate.constant);
         Assert.True(Object.FindObjectsOfType<drone_AI_finalFight>().Length + Object.FindObjectsOfType<batAI_Boss>().Length > 0);
 
+        float frozen = h.transform.position.y;
         RunUntil(() => f.winNotesPanel.activeSelf, 6);
+        Assert.Equal(frozen, h.transform.position.y);
         Assert.True(f.audioNote.isPlaying);
         Assert.StartsWith("«Ири, сынок!", f.textNote.text);
         Assert.Null(GameObject.Find("finalNote(Clone)"));
@@ -185,6 +193,7 @@ public class BossTests : EngineTest
         f.closeWINNote();
         Assert.False(f.winNotesPanel.activeSelf);
         RunUntil(() => f.afterWinScript.enabled, 4);
+        Assert.Equal(frozen, h.transform.position.y);
         Engine.Run(2.5f);
         Assert.False(f.afterWinScript.rope.activeSelf);
         Assert.False(f.afterWinScript.YSNJerFJ.enabled);

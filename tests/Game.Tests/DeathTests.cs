@@ -103,7 +103,7 @@ public class DeathTests : EngineTest
     }
 
     [Fact]
-    public void The_revive_price_doubles_after_four_revives_and_is_2500_in_the_final_fight()
+    public void The_revive_price_grows_by_1_2_a_revive_is_2500_in_the_final_fight_and_a_run_from_the_menu_charges_the_height_price()
     {
         var t = DieAfterReaching(120, gold: 100000);
         var menu = t.menu;
@@ -114,7 +114,7 @@ public class DeathTests : EngineTest
             menu.buyoutBtnInput();
             menu.show_death_menu();
         }
-        Assert.Equal(new[] { "120", "120", "120", "120", "240" }, prices);
+        Assert.Equal(new[] { "120", "144", "172", "207", "248" }, prices);
 
         global_value.isFinalFight = true;
         menu.show_death_menu();
@@ -122,6 +122,13 @@ public class DeathTests : EngineTest
         int gold = PlayerPrefs.GetInt("gold");
         menu.buyoutBtnInput();
         Assert.Equal(gold - 2500, PlayerPrefs.GetInt("gold"));
+
+        menu.goToMenu();
+        Engine.Frame();
+        Scenes.LastMenu.play_pressed(0);
+        RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2);
+        Scenes.LastTower.menu.show_death_menu();
+        Assert.Equal("120", Scenes.LastTower.menu.costBuyout.text);
     }
 
     [Fact]

@@ -351,7 +351,8 @@ public class HazardTests : EngineTest
         Assert.True(bad < 0 && good > 0);
         Assert.Equal(0f, Push(new Vector3(0, 140, 0)).y);
 
-        // Once the hero is past, each goes back to the pool.
+        // The hole, spawned seconds ago, stays until the hero is past; then each goes back to the pool.
+        Assert.True(holeObj.activeSelf);
         h.transform.position = new Vector3(0, 200, 0);
         Engine.Run(2.6f);
         Assert.All(new[] { p, holeObj, ufoObj }, o => Assert.False(o.activeSelf));

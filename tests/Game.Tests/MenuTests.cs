@@ -87,6 +87,7 @@ public class MenuTests : EngineTest
         Assert.Equal(0.33f, Fill(m.panelStrength, 1), 3);
         Assert.Equal(0.33f, PlayerPrefs.GetFloat("StrHeroOne"), 3);
         Assert.Equal(70, PlayerPrefs.GetInt("gold"));
+        Assert.Equal(0.33f, global_value.strength, 3);
         Engine.Frame();
         Assert.Equal("70", m.coins1.text);
         Assert.False(m.mBox.activeSelf);

@@ -72,6 +72,8 @@ public class NotesTests : EngineTest
         // Reading note 5 of hero 1 opens hero 2's page; a swipe then reaches it.
         n.checkIsOpenHero();
         Engine.Drag(scroll, new Vector2(600, 640), new Vector2(100, 640));
+        Engine.Run(0.2f);
+        Assert.Equal(-500f, scroll.GetComponent<ScrollSnapRect>().container.localPosition.x);
         Engine.Release(scroll);
         Engine.Run(1f);
         Assert.Same(n.slideTwo, n.header.sprite);

@@ -211,6 +211,7 @@ public class TowerTests : EngineTest
         Engine.Frame();
         Assert.Equal(0.5f, lightCam.backgroundColor.r, 3);
         Assert.False(Light2D.LightingSystem.Instance.enabled);
+        Assert.False(t.camera.heroLight.gameObject.activeSelf);
 
         var h = t.hero;
         h.Hold(new Vector3(0, cam.position.y + 10, 0));
