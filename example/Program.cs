@@ -38,11 +38,19 @@ public static class Program
         var tower = Scenes.LastTower;
         Console.WriteLine($"scene {SceneManager.GetActiveScene().buildIndex}: start height {global_value.starting_position}, level {global_value.currentHeightlevel}");
         Engine.Frame();
-        Console.WriteLine($"hero drops in at {tower.hero.transform.position.y:F1}, HUD shown: {GameObject.Find("Canvas").GetComponent<Canvas>().enabled}");
+        var canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
+        Console.WriteLine($"hero drops in at {tower.hero.transform.position.y:F1}, HUD shown: {canvas.enabled}");
 
-        // 3. Tap under the hero as it falls; the hero bounces off the pad and climbs.
+        // 3. The hero lands on the floor and the HUD shows; the jump button gives the first jump.
         var hero = tower.hero.transform;
         var body = hero.GetComponent<Rigidbody2D>();
+        for (int i = 0; i < 200 && !canvas.enabled; i++) Engine.Frame();
+        Console.WriteLine($"hero lands at {hero.position.y:F2}, HUD shown: {canvas.enabled}, pad on: {tower.pad.gameObject.activeSelf}");
+        tower.hero.JumpFromButton();
+        for (int i = 0; i < 100 && body.velocity.y > 0; i++) Engine.Frame();
+        Console.WriteLine($"jump button: hero up to {hero.position.y:F1}, pad on: {tower.pad.gameObject.activeSelf}");
+
+        // 4. Tap under the hero as it falls; the hero bounces off the pad and climbs.
         for (int tap = 1; tap <= 8; tap++)
         {
             // Falling fast, the pad goes further below; near the top of a jump, just under the feet.

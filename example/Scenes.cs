@@ -210,8 +210,14 @@ public static class Scenes
         s.laser.endTransform = s.laser.spriteRenderers[2].transform;
         s.laser.middleTransform = s.laser.transform;
 
-        // The tap pad, its pusher (a child, so it stands where the pad is) and the gold collector.
-        var padObj = Obj("Pad", root, "touch");
+        // The solid floor just under the start height, where the hero lands when it drops in.
+        var floor = Obj("Floor", root).AddComponent<BoxCollider2D>();
+        (floor.size, floor.isTrigger) = (new Vector2(20, 1), false);
+        floor.transform.position = new Vector3(0, global_value.starting_position - 0.5f, 0);
+
+        // The tap pad, off until the jump button's first jump, its pusher (a child, so it stands
+        // where the pad is) and the gold collector.
+        var padObj = Obj("Pad", root, "touch", active: false);
         var padCollider = padObj.AddComponent<BoxCollider2D>();
         padCollider.size = new Vector2(2, 0.5f);
         padObj.AddComponent<SpriteRenderer>();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself). This is the host side, the part the engine
 // does by itself: the frame loop, lifecycle messages, coroutines and invokes, plain 2D physics
-// with trigger messages, taps and keys, prefab templates, scene loads and a reset.
+// with trigger messages and landing on solid colliders, taps and keys, prefab templates, scene
+// loads and a reset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -297,12 +298,30 @@ namespace UnityEngine
                 if (!rb.isKinematic) rb.velocity += new Vector2(0, -9.81f * rb.gravityScale * Time.fixedDeltaTime);
                 rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
             }
+            Land();
             Triggers();
             ResumeCoroutines(fixedStep: true);
         }
 
         static List<Collider2D> LiveColliders() => SceneObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabledValue).ToList();
+
+        /// <summary>A falling body that overlaps a solid collider with no body is set on top of it.</summary>
+        static void Land()
+        {
+            var live = LiveColliders();
+            var solids = live.Where(c => !c.isTrigger && c.owner.GetComponent<Rigidbody2D>() == null).ToList();
+            foreach (var own in live.Where(c => c.owner.GetComponent<Rigidbody2D>() is Rigidbody2D rb && !rb.isKinematic && rb.velocity.y < 0))
+                foreach (var solid in solids)
+                    if (Collider2D.Overlap(own, solid))
+                    {
+                        var rb = own.owner.GetComponent<Rigidbody2D>();
+                        float top = solid.Center.y + solid.HalfExtents.y, bottom = own.Center.y - own.HalfExtents.y;
+                        rb.transform.position += new Vector3(0, top - bottom, 0);
+                        rb.velocity = new Vector2(rb.velocity.x, 0);
+                        break;
+                    }
+        }
 
         static void Triggers()
         {

@@ -128,7 +128,7 @@ public class BossTests : EngineTest
     {
         PlayerPrefs.SetString("isLanguage", "Russian");
         global_value.currentCharacter = 2;
-        var t = Tower();
+        var t = Playing();
         var h = t.hero;
         var f = FinalFightScene(t, 3400);
         var cam = Camera.main;

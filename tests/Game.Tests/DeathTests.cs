@@ -13,7 +13,7 @@ public class DeathTests : EngineTest
     {
         PlayerPrefs.SetString("isLanguage", "notRussian");
         PlayerPrefs.SetInt("gold", gold);
-        var t = Tower();
+        var t = Playing();
         t.hero.Hold(new Vector3(0, 30, 0));
         t.pad.transform.position = new Vector3(0, height, 0);
         t.hero.Jump();
@@ -217,7 +217,7 @@ public class DeathTests : EngineTest
     [Fact]
     public void J34_the_app_pausing_opens_the_menu_and_escape_on_the_death_menu_leaves()
     {
-        var t = Tower();
+        var t = Playing();
         TapAt(t.hero.transform.position - new Vector3(0, 3, 0));
         Engine.Run(0.5f);
         Engine.ApplicationPause(true);

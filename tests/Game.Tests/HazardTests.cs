@@ -11,7 +11,7 @@ public class HazardTests : EngineTest
 
     static Scenes.TowerScene HeldTower()
     {
-        var t = Tower();
+        var t = Playing();
         t.hero.Hold(HeroAt);
         Engine.Frame();
         return t;
@@ -30,6 +30,7 @@ public class HazardTests : EngineTest
     {
         global_value.strength = 1;
         var t = HeldTower();
+        t.monsters.is_spawn_blocked = true;
         var h = t.hero;
         Spawn("ghost", Scenes.GhostPrefab(), HeroAt);
         Engine.Frame();
@@ -470,18 +471,31 @@ public class HazardTests : EngineTest
         Engine.Run(0.04f);
         Assert.True(spin.myRenderer.flipX);
 
+        // A one-way pad: a solid platform with a trigger under it.
         var platform = Scenes.Obj("oneWayPad", null, "platform");
         var solid = platform.AddComponent<BoxCollider2D>();
+        (solid.size, solid.isTrigger) = (new Vector2(3, 0.5f), false);
         var below = Child(platform, "below");
-        below.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
+        below.transform.localPosition = new Vector3(0, -1.5f, 0);
+        below.AddComponent<BoxCollider2D>().size = new Vector2(3, 2);
         below.AddComponent<pad_one_way>();
         platform.transform.position = new Vector3(0, 80, 0);
-        Engine.Frame();
-        t.hero.transform.position = new Vector3(0, 80, 0);
-        Engine.Frame();
+        var h = t.hero;
+        h.transform.position = new Vector3(0, 83, 0);
+        h.Body().gravityScale = 1.7f;
+        Engine.Run(1f);
+        Assert.Equal(81f, h.transform.position.y, 3);
+        Assert.Equal(0f, h.Body().velocity.y);
+
+        // Jumping from below, the hero passes up through it and stands on it again.
+        h.transform.position = new Vector3(0, 76, 0);
+        h.Body().velocity = new Vector2(0, 15);
+        RunUntil(() => !solid.enabled, 1);
         Assert.False(solid.enabled);
-        t.hero.transform.position = new Vector3(0, 90, 0);
-        Engine.Frame();
+        RunUntil(() => h.Body().velocity.y < 0, 2);
         Assert.True(solid.enabled);
+        Assert.True(h.transform.position.y > 82);
+        Engine.Run(1f);
+        Assert.Equal(81f, h.transform.position.y, 3);
     }
 }

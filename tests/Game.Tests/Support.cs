@@ -14,6 +14,15 @@ public static class Support
         return t;
     }
 
+    /// <summary>The tower once the hero has landed and the HUD's jump button has given the first jump, which switches the tap pad on.</summary>
+    public static Scenes.TowerScene Playing(float start = 0)
+    {
+        var t = Tower(start);
+        RunUntil(() => GameObject.Find("Canvas").GetComponent<Canvas>().enabled, 3);
+        t.hero.JumpFromButton();
+        return t;
+    }
+
     public static Rigidbody2D Body(this herojump_script hero) => hero.GetComponent<Rigidbody2D>();
 
     /// <summary>Stops the hero at a point with no gravity: it stays there until something moves it.</summary>

@@ -8,7 +8,7 @@ using static Support;
 public class TowerTests : EngineTest
 {
     [Fact]
-    public void J17_the_hero_drops_in_above_the_start_with_its_stats_and_sprites_and_the_HUD_waits_for_landing()
+    public void J17_the_hero_drops_in_above_the_start_with_its_stats_and_sprites_lands_and_jumps_from_the_button()
     {
         global_value.currentCharacter = 2;
         global_value.strength = 3;
@@ -27,22 +27,35 @@ public class TowerTests : EngineTest
 
         Engine.Run(0.5f);
         Assert.False(canvas.enabled);
-        TapAt(h.transform.position - new Vector3(0, 4.6f, 0));
-        RunUntil(() => h.Body().velocity.y > -1);
-        Engine.Run(0.3f);
+        Assert.False(t.pad.gameObject.activeSelf);
+
+        // Untouched, the hero lands on the floor at the start height, and the HUD comes back.
+        RunUntil(() => canvas.enabled, 3);
         Assert.True(canvas.enabled);
+        Assert.Equal(500.75f, h.transform.position.y, 3);
+        Assert.Equal(0f, h.Body().velocity.y);
         Assert.True(h.dustGameObject.activeSelf);
         Assert.True(h.fallBodyAudio.isPlaying);
         Assert.False(h.dropBody.isPlaying);
+
+        // The jump button gives the first jump and switches the tap pad on.
+        h.JumpFromButton();
+        Assert.False(h.jumpButton.activeSelf);
+        Assert.True(t.pad.gameObject.activeSelf);
+        Engine.Run(0.5f);
+        Assert.True(h.transform.position.y > 502);
     }
 
     [Fact]
     public void J18_a_tap_puts_the_pad_there_and_the_hero_jumps_off_it_recording_the_new_height()
     {
         PlayerPrefs.SetInt("gold", 1234);
-        var t = Tower();
+        var t = Playing();
         Assert.Equal("1234", t.coins.GetComponent<Text>().text);
         var h = t.hero;
+        // The hero falls from 20, as from the top of a jump.
+        h.Hold(new Vector3(0, 20, 0));
+        h.Body().gravityScale = 1.7f;
         var tap = h.transform.position - new Vector3(0.5f, 3, 0);
         TapAt(tap);
         Near(tap, t.pad.transform.position);
@@ -74,7 +87,7 @@ public class TowerTests : EngineTest
     [Fact]
     public void Taps_place_pads_only_between_x_minus_5_and_5_before_the_final_fight_and_off_the_corner_in_it()
     {
-        var t = Tower();
+        var t = Playing();
         var pad = t.pad.transform;
         var before = pad.position;
         TapAt(new Vector3(6, 20, 0));
@@ -94,7 +107,7 @@ public class TowerTests : EngineTest
     [Fact]
     public void Resting_on_a_pad_jumps_again_after_half_a_second_and_walls_and_slides_bounce()
     {
-        var t = Tower();
+        var t = Playing();
         var h = t.hero;
         Engine.Run(0.3f);
         h.Hold(t.pad.transform.position + new Vector3(0, 0.5f, 0));
@@ -135,17 +148,6 @@ public class TowerTests : EngineTest
         h.transform.position = platform.transform.position;
         Engine.Frame();
         Assert.Equal(new Vector2(50 * 0.02f, 500 * 0.02f), h.Body().velocity);
-    }
-
-    [Fact]
-    public void The_jump_button_gives_the_first_jump_and_shows_the_pad()
-    {
-        var t = Tower();
-        t.pad.gameObject.SetActive(false);
-        t.hero.JumpFromButton();
-        Assert.False(t.hero.jumpButton.activeSelf);
-        Assert.True(t.pad.gameObject.activeSelf);
-        Assert.True(t.hero.Body().velocity.y > 9);
     }
 
     [Fact]
@@ -435,7 +437,7 @@ public class PickupAndLaserTests : EngineTest
     [Fact]
     public void Each_enemy_kind_that_the_laser_hits_dies_its_own_way()
     {
-        var t = Tower();
+        var t = Playing();
         t.hero.Hold(new Vector3(0, 30, 0));
         t.laser.startCountСharges = 20;
         t.laser.Start();
