@@ -311,16 +311,14 @@ namespace UnityEngine
         {
             var live = LiveColliders();
             var solids = live.Where(c => !c.isTrigger && c.owner.GetComponent<Rigidbody2D>() == null).ToList();
-            foreach (var own in live.Where(c => c.owner.GetComponent<Rigidbody2D>() is Rigidbody2D rb && !rb.isKinematic && rb.velocity.y < 0))
-                foreach (var solid in solids)
-                    if (Collider2D.Overlap(own, solid))
-                    {
-                        var rb = own.owner.GetComponent<Rigidbody2D>();
-                        float top = solid.Center.y + solid.HalfExtents.y, bottom = own.Center.y - own.HalfExtents.y;
-                        rb.transform.position += new Vector3(0, top - bottom, 0);
-                        rb.velocity = new Vector2(rb.velocity.x, 0);
-                        break;
-                    }
+            foreach (var own in live)
+            {
+                var rb = own.owner.GetComponent<Rigidbody2D>();
+                var solid = solids.FirstOrDefault(s => Collider2D.Overlap(own, s));
+                if (rb == null || rb.isKinematic || rb.velocity.y >= 0 || solid == null) continue;
+                rb.transform.position += new Vector3(0, solid.Center.y + solid.HalfExtents.y - (own.Center.y - own.HalfExtents.y), 0);
+                rb.velocity = new Vector2(rb.velocity.x, 0);
+            }
         }
 
         static void Triggers()
