@@ -171,7 +171,8 @@ public static class Scenes
         var heroObj = Obj("Hero", root, "hero");
         var body = heroObj.AddComponent<Rigidbody2D>();
         body.gravityScale = 1.7f;
-        heroObj.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.5f);
+        var heroCollider = heroObj.AddComponent<BoxCollider2D>();
+        (heroCollider.size, heroCollider.isTrigger) = (new Vector2(1, 1.5f), false);
         heroObj.AddComponent<SpriteRenderer>();
         var h = s.hero = heroObj.AddComponent<herojump_script>();
         h.freezeEffectChild = Obj("FreezeEffect", heroObj.transform, active: false);

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself). This is the host side, the part the engine
 // does by itself: the frame loop, lifecycle messages, coroutines and invokes, plain 2D physics
-// with trigger messages and landing on solid colliders, taps and keys, prefab templates, scene
-// loads and a reset.
+// with trigger messages and solid bodies landing on solid colliders, taps and keys, prefab
+// templates, scene loads and a reset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -306,7 +306,7 @@ namespace UnityEngine
         static List<Collider2D> LiveColliders() => SceneObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabledValue).ToList();
 
-        /// <summary>A falling body that overlaps a solid collider with no body is set on top of it.</summary>
+        /// <summary>A falling body whose own collider is solid and overlaps a solid collider with no body is set on top of it.</summary>
         static void Land()
         {
             var live = LiveColliders();
@@ -315,7 +315,7 @@ namespace UnityEngine
             {
                 var rb = own.owner.GetComponent<Rigidbody2D>();
                 var solid = solids.FirstOrDefault(s => Collider2D.Overlap(own, s));
-                if (rb == null || rb.isKinematic || rb.velocity.y >= 0 || solid == null) continue;
+                if (own.isTrigger || rb == null || rb.isKinematic || rb.velocity.y >= 0 || solid == null) continue;
                 rb.transform.position += new Vector3(0, solid.Center.y + solid.HalfExtents.y - (own.Center.y - own.HalfExtents.y), 0);
                 rb.velocity = new Vector2(rb.velocity.x, 0);
             }

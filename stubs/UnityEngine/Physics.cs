@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (not Unity itself): plain 2D bodies and colliders. Bodies move
 // by velocity and gravity (kinematic ones by velocity alone, taking no force); colliders overlap as boxes and circles (rotation ignored) and
 // send trigger messages. A collider starts as a trigger (isTrigger true), unlike Unity, since all of the
-// game's colliders but floors and platforms are triggers; the only solid contact is a falling body
-// landing on top of a solid collider that has no body.
+// game's colliders but the hero's, floors and platforms are triggers; the only solid contact is a falling
+// body with a solid collider landing on top of a solid collider that has no body.
 using System;
 
 namespace UnityEngine
