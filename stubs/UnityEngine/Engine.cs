@@ -306,16 +306,16 @@ namespace UnityEngine
         static List<Collider2D> LiveColliders() => SceneObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabledValue).ToList();
 
-        /// <summary>A falling body whose own collider is solid and overlaps a solid collider with no body is set on top of it.</summary>
+        /// <summary>A falling body whose solid collider overlaps a solid one with no body is set on top of it.</summary>
         static void Land()
         {
             var live = LiveColliders();
             var solids = live.Where(c => !c.isTrigger && c.owner.GetComponent<Rigidbody2D>() == null).ToList();
-            foreach (var own in live)
+            foreach (var own in live.Where(c => !c.isTrigger))
             {
                 var rb = own.owner.GetComponent<Rigidbody2D>();
                 var solid = solids.FirstOrDefault(s => Collider2D.Overlap(own, s));
-                if (own.isTrigger || rb == null || rb.isKinematic || rb.velocity.y >= 0 || solid == null) continue;
+                if (rb == null || rb.isKinematic || rb.velocity.y >= 0 || solid == null) continue;
                 rb.transform.position += new Vector3(0, solid.Center.y + solid.HalfExtents.y - (own.Center.y - own.HalfExtents.y), 0);
                 rb.velocity = new Vector2(rb.velocity.x, 0);
             }
