@@ -28,7 +28,8 @@ public class LaserBuletScript : MonoBehaviour
         transform.rotation = headTr.rotation;
 
         direction = heroTr.position - transform.position;
-        // AddForce adds to any velocity the body already has from an earlier use.
+        // The velocity left from an earlier use is cleared, so the shot flies only toward the hero.
+        rgBody.velocity = new Vector2(0, 0);
         rgBody.AddForce(direction.normalized * startSpeed);
         
     }

@@ -31,9 +31,11 @@ public class Spider_AI : MonoBehaviour {
     private Vector3 firstPosition;
     private Transform platformTransform;
     private bool isActive = true;
+    private float startRadius;
 
     void OnEnable()
     {
+        startRadius = colliderSpider.radius;
         isMoveAllowed = false;
         isActive = false;
         // Movement waits 0.5 s so the placer can move the spider into place before the chase
@@ -112,8 +114,8 @@ public class Spider_AI : MonoBehaviour {
                 destroyPlatform();
                 destroyAudio.Play();
             }
-            isCharging = false;
         }
+        isCharging = false;
     }
     void Update()
     {
@@ -135,6 +137,8 @@ public class Spider_AI : MonoBehaviour {
             {
                 gameObject.transform.position = Vector2.MoveTowards(gameObject.transform.position, transformPlatform.position, speed * Time.deltaTime);
             }
+            // With no platform yet there is nothing to walk to, so the spider waits.
+            if (transformPlatform == null) return;
             // The walking animation and sound run only while the spider has not reached the
             // platform; these two checks toggle them once per change.
             if((transformPlatform.position == transform.position) && (animationMoving))
@@ -167,7 +171,8 @@ public class Spider_AI : MonoBehaviour {
     public void stopPursuit()
     {
         StopAllCoroutines();
-        // Grows the collider radius for the 3 seconds before Die returns the spider to the pool.
+        // Grows the collider radius for the 3 seconds before Die returns the spider to the pool;
+        // BackToPool restores it.
         colliderSpider.radius = 1f;
         isActive = false;
         isMoveAllowed = false;
@@ -200,6 +205,7 @@ public class Spider_AI : MonoBehaviour {
         isCharging = false;
         isMoveAllowed = false;
         animationMoving = false;
+        colliderSpider.radius = startRadius;
         spriteRendererRazor.sprite = null;
     }
 }

@@ -226,8 +226,7 @@ public class boss_bat_AI : MonoBehaviour
 
         H /= 100f;
 
-        // Runs 99 steps, not 100, so the camera stops one step short of the full distance.
-        for (int i = 1; i < 100; i++)
+        for (int i = 1; i <= 100; i++)
         {
             Camera.main.transform.position = new Vector3(0f, currH + H, -5f);
             currH += H;

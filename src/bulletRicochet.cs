@@ -120,9 +120,11 @@ public class bulletRicochet : MonoBehaviour
             R2dHero.AddForce(new Vector2(rgBody.velocity.x>0? Random.Range(200f, 260f) : Random.Range(-260f, -200f), 100f));
             // The bullet rebounds at 45% of its speed and drops under gravity while the burst
             // plays.
-            rgBody.velocity = new Vector2(-(rgBody.velocity.x * 0.45f), -0.5f);
+            Vector2 rebound = new Vector2(-(rgBody.velocity.x * 0.45f), -0.5f);
             rgBody.gravityScale = 0.4f;
             destroy();
+            // Set after destroy, whose burst first stops the bullet.
+            rgBody.velocity = rebound;
         }
 
 

@@ -72,9 +72,8 @@ public class drone_AI : MonoBehaviour
 
     void Update()
     {
-        // Checked every frame, so dieDrone is called repeatedly once dead; Invoke keeps queueing
-        // BackToPool, whose CancelInvoke cancels the rest.
-        if (count >= 3)
+        // Checked every frame; rotateDrone is set by dieDrone, so a dead drone dies only once.
+        if (count >= 3 && !rotateDrone)
         {
             dieDrone();
             StopCoroutine("flyDrone");

@@ -60,9 +60,8 @@ public class drone_AI_finalFight : MonoBehaviour {
 
     void Update()
     {
-        // Repeated dieDrone calls each queue another Destroy; once one fires the rest have no
-        // effect.
-        if (count >= 3) 
+        // rotateDrone is set by dieDrone, so a dead drone dies only once.
+        if (count >= 3 && !rotateDrone) 
         { 
             dieDrone();
             StopCoroutine("flyDrone");

@@ -423,12 +423,11 @@ public class herojump_script : MonoBehaviour
         int j = 0;
         while (true)
         {
-            j++;
             // Holds on the last frame once the sequence has played.
             if (j >= currentSprites.Length) j = currentSprites.Length-1;                
             sprtRender.sprite = currentSprites[j];
             yield return new WaitForSeconds(0.04f);
-            
+            j++;
         }
     }
 

@@ -65,13 +65,14 @@ public class menu_in_game : MonoBehaviour
     private int countBuyout; 
 
 	/// <summary>
-	/// Pausing the app opens the in-game menu, but only while the main canvas is shown.
+	/// Pausing the app opens the in-game menu, but only while the main canvas is shown and the
+	/// death menu is not.
 	/// </summary>
 	void OnApplicationPause()
 	{
 		canvas = GameObject.Find ("Canvas").GetComponent<Canvas> ();
 
-		if (canvas.enabled) 
+		if (canvas.enabled && !isDeathPanel) 
 		{
 			show_menu ();
 		}

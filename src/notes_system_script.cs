@@ -125,7 +125,7 @@ public class notes_system_script: MonoBehaviour
 
 	/// <summary>
 	/// This fades both click images of button one from alpha 255 to 5 in 10 steps of 25, then back
-	/// to 255. It takes 20 steps of 0.04 s, about 0.8 s in all.
+	/// to 255. It takes 21 steps of 0.04 s, about 0.84 s in all.
 	/// </summary>
 	IEnumerator pulseOne ()
 	{
@@ -141,7 +141,7 @@ public class notes_system_script: MonoBehaviour
 			yield return new WaitForSeconds (0.04f);
 		}
 
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i <= 10; i++) {
 
 			clickEffectDown_1.color = new Color (1f, 1f, 1f, alfaOne / 255f);
 			clickEffect_1.color = new Color (1f, 1f, 1f, alfaOne / 255f);
@@ -175,7 +175,7 @@ public class notes_system_script: MonoBehaviour
 			alfaTwo = alfaTwo - 25f;
 			yield return new WaitForSeconds (0.04f);
 		}
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i <= 10; i++) {
 
 			clickEffectDown_2.color = new Color (1f, 1f, 1f, alfaTwo / 255f);
 			clickEffect_2.color = new Color (1f, 1f, 1f, alfaTwo / 255f);
@@ -211,7 +211,7 @@ public class notes_system_script: MonoBehaviour
 			yield return new WaitForSeconds (0.04f);
 		}
 
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i <= 10; i++) {
 
 			clickEffectDown_3.color = new Color (1f, 1f, 1f, alfaTree / 255f);
 			clickEffect_3.color = new Color (1f, 1f, 1f, alfaTree / 255f);

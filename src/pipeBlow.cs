@@ -22,7 +22,8 @@ public class pipeBlow : MonoBehaviour
         myTransform = transform.parent;
         hero = GameObject.FindGameObjectWithTag("hero");
         heroRigid = hero.GetComponent<Rigidbody2D>();
-        Invoke("DefineDirection",0.5f);
+        // Read after pipePlacer has moved the pipe to its edge at 0.5 s.
+        Invoke("DefineDirection",0.6f);
 
     }
 

@@ -12,6 +12,7 @@ public class worm_AI : MonoBehaviour
 	public float delay;
 	float y;
 	float startTime;
+	float salt;
 
 	void OnEnable()
 	{
@@ -19,6 +20,7 @@ public class worm_AI : MonoBehaviour
 		// loops going.
 		CancelInvoke ();
 		startTime = Time.time;
+		salt = 0;
 		LeanTween.cancel (this.gameObject);
 		this.gameObject.GetComponent<SpriteRenderer> ().enabled = false;
 		Invoke ("LeanStart", delay);
@@ -30,9 +32,8 @@ public class worm_AI : MonoBehaviour
 		this.transform.position = new Vector3 (21, y, 0);
 		this.transform.eulerAngles = new Vector3 (0, 0, 0);
 		
-		float salt = (float)0;
 		// Starts only when called within 0.15 s of the expected time; a late call reschedules
-		// instead of starting off-beat.
+		// to the next 9 s beat instead of starting off-beat.
 		if (Time.time > startTime + delay + 9 * salt - 0.15
 			&& Time.time < startTime + delay + 9 * salt + 0.15) 
 		{ // 0.15 - tolerance diapasone to prevent repeating leanTween
@@ -63,8 +64,8 @@ public class worm_AI : MonoBehaviour
 			float tmp = Time.time - (startTime + delay + 9 * salt);
 			salt += (float)1;
 			// Example: delay 2, called 0.4 s late gives tmp 0.4, so the retry comes after 9 - 0.4
-			// + 2 = 10.6 s.
-			Invoke ("LeanStart", 9 - tmp + delay);
+			// = 8.6 s, on the next beat.
+			Invoke ("LeanStart", 9 - tmp);
 		}
 	}
 

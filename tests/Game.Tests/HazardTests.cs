@@ -91,6 +91,11 @@ public class HazardTests : EngineTest
         Assert.Equal(-400 * 0.02f, bullet.rgBody.velocity.y, 2);
         RunUntil(() => !shot.activeSelf, 2);
         Assert.False(shot.activeSelf);
+        // Fired again beside the hero, it flies straight at it, whatever its last flight left.
+        shot.transform.position = h.transform.position + new Vector3(-5, 0, 0);
+        shot.SetActive(true);
+        Assert.Equal(new Vector2(400 * 0.02f, 0), bullet.rgBody.velocity);
+        shot.SetActive(false);
 
         var hole = Scenes.Obj("freezeHole", null, active: false);
         hole.AddComponent<CircleCollider2D>();
@@ -272,7 +277,18 @@ public class HazardTests : EngineTest
     [Fact]
     public void J29_the_spider_destroys_a_pad_that_stays_put_spares_a_redrawn_one_and_leaves_after_12_seconds()
     {
-        var t = HeldTower();
+        // A spider that comes before the first jump has no pad to chase and waits where it was put.
+        var t = Tower();
+        var early = Spawn("TeslaSpider", Spider(), new Vector3(0, 60, 0));
+        Engine.Run(1f);
+        Near(new Vector3(0, 35, 0), early.transform.position);
+        Assert.Empty(Engine.Errors);
+        SpawningPool.ReturnToCache(early);
+        RunUntil(() => GameObject.Find("Canvas").GetComponent<Canvas>().enabled, 3);
+        t.hero.JumpFromButton();
+        t.hero.Hold(HeroAt);
+        Engine.Frame();
+
         TapAt(new Vector3(0, 27, 0));
         var spider = Spawn("TeslaSpider", Spider(), new Vector3(0, 60, 0));
         var padCollider = t.pad.GetComponent<Collider2D>();
