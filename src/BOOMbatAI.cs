@@ -47,8 +47,8 @@ public class BOOMbatAI : MonoBehaviour {
 
 		spriteRenderer.sprite = batWakeSprites [0];
 
-		GameObject batBOOOOOOOR = GameObject.Find("batBurst");
-		batBoom = batBOOOOOOOR.GetComponent<AudioSource> ();
+		GameObject batBurstObj = GameObject.Find("batBurst");
+		batBoom = batBurstObj.GetComponent<AudioSource> ();
 
 		particle.SetActive(false);
 		explosion.SetActive (false);

@@ -28,23 +28,23 @@ public class CloudLocationAI : MonoBehaviour {
 		height = global_value.cloudHeight;
 		levelBegining = global_value.levelBeginings [3] - height;
 		
-		float salt = levelBegining;
+		float cloudY = levelBegining;
 		int iterator = 0;
 		
 		// One cloud every unDensity units; unDensity must be positive or this loop never ends.
-		while (salt < (levelBegining + height)) {
+		while (cloudY < (levelBegining + height)) {
 			
 			GameObject newCloud = (GameObject)Instantiate
 				(clouds[Random.Range(0, clouds.Length)], 
 					new Vector3(Random.Range(0, 2)==1 ? Random.Range(-10f, -5f) : Random.Range(5f, 10f),
-						salt + Random.Range(-2f, 2f)), 
+						cloudY + Random.Range(-2f, 2f)), 
 					new Quaternion());
 			
 			newCloud.GetComponent<SpriteRenderer>().flipX = Random.Range(0, 2) == 1;
 			newCloud.transform.localScale = new Vector3(Random.Range(0.5f, 0.7f), Random.Range(0.5f, 0.7f));
 			newCloud.transform.SetParent(myTransform);
 			
-			salt += unDensity;
+			cloudY += unDensity;
 			iterator++;
 			
 			// Every fifth cloud also adds a middle cloud, x within ±3.5, just above it.
@@ -54,7 +54,7 @@ public class CloudLocationAI : MonoBehaviour {
 				GameObject newCloudOfObfuscation = (GameObject)Instantiate
 					(cloudOfObfuscation, 
 						new Vector3(Random.Range(-3.5f, 3.5f),
-							salt + Random.Range(-2f, 2f)), 
+							cloudY + Random.Range(-2f, 2f)), 
 						new Quaternion());
 				
 				newCloudOfObfuscation.transform.SetParent(myTransform);

@@ -93,14 +93,14 @@ public class firefly_AI : MonoBehaviour
             is_clicked = true;
 
             // Random.Range with ints excludes the maximum, so the award is 100 to 124 gold.
-            int a = Random.Range(100, 125);
-            PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + a);
-            global_value.collected_treasure += a;
+            int addGold = Random.Range(100, 125);
+            PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + addGold);
+            global_value.collected_treasure += addGold;
 
-            GameObject t = GameObject.Find("CoinsEffect");
-            t.GetComponent<coinsEffect>().effect();
+            GameObject coinsEff = GameObject.Find("CoinsEffect");
+            coinsEff.GetComponent<coinsEffect>().effect();
 
-            coins_txt.add_gold(a);
+            coins_txt.add_gold(addGold);
 
             // Frames 0-3 are the idle loop and frames 5-8 the collected loop; index 5 is shown
             // first and frame 9 is never reached.

@@ -18,8 +18,8 @@ public class GhostFreezeEffect : MonoBehaviour {
 		// isActive makes each ghost freeze the hero only once per spawn.
 		if (her.gameObject.tag == "hero" && !isActive) {
 			isActive = true;
-			herojump_script heroJMP_SCRIP = her.GetComponent<herojump_script> ();
-			heroJMP_SCRIP.freeze_hero (7);
+			herojump_script heroJump = her.GetComponent<herojump_script> ();
+			heroJump.freeze_hero (7);
 		}
     }
 }

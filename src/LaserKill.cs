@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// until the cooldown coroutine clears isCooling.
 /// </summary>
 public class LaserKill : MonoBehaviour {
-  bool isCooling, flag = false;
+  bool isCooling, isFilling = false;
   Collider2D[] objectsInRange;
   Transform heroTransform;
   public Transform endTransform, middleTransform, beginTransform;
@@ -42,9 +42,9 @@ public class LaserKill : MonoBehaviour {
   }
 
   void Update () {
-    // The fill bar advances only while flag is set, and flag is set only if charges remain. It
-    // stops once currentCooldown reaches cooldownTime, so fillAmount stays at or below 1.
-    if (flag && currentCooldown < cooldownTime) {
+    // The fill bar advances only while isFilling is set, and isFilling is set only if charges
+    // remain. It stops once currentCooldown reaches cooldownTime, so fillAmount stays at or below 1.
+    if (isFilling && currentCooldown < cooldownTime) {
       currentCooldown += Time.deltaTime;
       img.fillAmount = currentCooldown / cooldownTime;
     }
@@ -140,13 +140,13 @@ public class LaserKill : MonoBehaviour {
   }
   IEnumerator Cooldown () {
     if (countChargesNOW > 0) {
-      flag = true;
+      isFilling = true;
     }
     isCooling = true;
     // Firing is blocked for 1.3 s less than the bar's fill time. With cooldownTime 3, the lockout
     // is 1.7 s.
     yield return new WaitForSeconds (cooldownTime - 1.3f);
     isCooling = false;
-    flag = false;
+    isFilling = false;
   }
 }

@@ -97,8 +97,8 @@ public class Spider_AI : MonoBehaviour {
         if (her.tag == "touch" && !isCharging)
         {
             isCharging = true;
-            GameObject trPlatform = GameObject.FindGameObjectWithTag("touch");
-            platformTransform = trPlatform.GetComponent<Transform>();
+            GameObject touchObj = GameObject.FindGameObjectWithTag("touch");
+            platformTransform = touchObj.GetComponent<Transform>();
             firstPosition = platformTransform.position; 
             Invoke("Discharge", 0.5f);
         }

@@ -11,7 +11,7 @@ public class birdAI : MonoBehaviour
     public SpriteRenderer myRenderer;
     public Sprite[] Sprites;
     public GameObject childGoldCollect;
-    private Vector3[] pathQ;
+    private Vector3[] path;
     private float y;
     private Transform myTransform;
     private Transform heroTransform;
@@ -43,25 +43,25 @@ public class birdAI : MonoBehaviour
     void LeanStart()
     {
         y = transform.position.y;
-        pathQ = new Vector3[15];
-        pathQ[0] = new Vector3(14, y + 3, 0);
-        pathQ[1] = new Vector3(21, y + 4, 0);
-        pathQ[2] = new Vector3(14, y + 3, 0);
-        pathQ[3] = new Vector3(7, y + 4, 0);
-        pathQ[4] = new Vector3(0, y + 3, 0);
-        pathQ[5] = new Vector3(-7, y + 4, 0);
-        pathQ[6] = new Vector3(-14, y + 3, 0);
-        pathQ[7] = new Vector3(-21, y + 3, 0);
-        pathQ[8] = new Vector3(-14, y + 4, 0);
-        pathQ[9] = new Vector3(-7, y + 3, 0);
-        pathQ[10] = new Vector3(0, y + 4, 0);
-        pathQ[11] = new Vector3(7, y + 3, 0);
-        pathQ[12] = new Vector3(14, y + 4, 0);
-        pathQ[13] = new Vector3(21, y + 3, 0);
-        pathQ[14] = new Vector3(14, y + 3, 0);
+        path = new Vector3[15];
+        path[0] = new Vector3(14, y + 3, 0);
+        path[1] = new Vector3(21, y + 4, 0);
+        path[2] = new Vector3(14, y + 3, 0);
+        path[3] = new Vector3(7, y + 4, 0);
+        path[4] = new Vector3(0, y + 3, 0);
+        path[5] = new Vector3(-7, y + 4, 0);
+        path[6] = new Vector3(-14, y + 3, 0);
+        path[7] = new Vector3(-21, y + 3, 0);
+        path[8] = new Vector3(-14, y + 4, 0);
+        path[9] = new Vector3(-7, y + 3, 0);
+        path[10] = new Vector3(0, y + 4, 0);
+        path[11] = new Vector3(7, y + 3, 0);
+        path[12] = new Vector3(14, y + 4, 0);
+        path[13] = new Vector3(21, y + 3, 0);
+        path[14] = new Vector3(14, y + 3, 0);
         // Looping path from x 21 to -21 and back, bobbing between y+3 and y+4; one pass takes 10
         // seconds and loops forever.
-        LeanTween.moveSpline(gameObject, pathQ, 10f).setOrientToPath2d(false).setLoopClamp().loopCount = -1;
+        LeanTween.moveSpline(gameObject, path, 10f).setOrientToPath2d(false).setLoopClamp().loopCount = -1;
     }
 
     IEnumerator Animator()

@@ -13,7 +13,7 @@ public class laserAI : MonoBehaviour
     private BoxCollider2D myBox;
     private Transform particle;
     private bool isActive = true;
-    private bool b;
+    private bool isMuted;
 
     private Transform heroTransform;
     private Transform myTransform;
@@ -67,13 +67,14 @@ public class laserAI : MonoBehaviour
             // Box, line and particles flip together, so the hit area matches what is drawn.
             myBox.enabled = !myBox.enabled;
             myLine.enabled = !myLine.enabled;
-            b = !b;
+            isMuted = !isMuted;
 
             
             particle.gameObject.SetActive(myBox.enabled);
 
-            // b flips together with the collider: audio stops on one phase and plays on the other.
-            if(b)
+            // isMuted flips together with the collider: audio stops on one phase and plays on the
+            // other.
+            if(isMuted)
             {
                 audio.Stop();
             }

@@ -107,9 +107,9 @@ public class menu_in_game : MonoBehaviour
 
 	void Start()
 	{
-        int forKostyl = PlayerPrefs.GetInt("isMusic");
+        int music = PlayerPrefs.GetInt("isMusic");
 
-        if (forKostyl == 1)
+        if (music == 1)
         {
             isSound = false;
         }
@@ -430,16 +430,16 @@ public class menu_in_game : MonoBehaviour
 	//усиление времени во время паузы ( также некая задержка )
 	IEnumerator delay_of_continue()
 	{
-		int kostyl = 0;
+		int steps = 0;
 		while (true) {
 			// Reopening the menu stops the ramp, so the coroutine cannot overwrite the timeScale
 			// of 0 set by show_menu.
 			if (is_menu_on) {
 				yield break;
 			}
-			kostyl++;
+			steps++;
 			Time.timeScale += 0.1f;
-			if (kostyl >= 5) {
+			if (steps >= 5) {
 				Time.timeScale = 1;
 				yield break;
 			}
@@ -693,9 +693,9 @@ public class menu_in_game : MonoBehaviour
 
             death_menu_items [0].SetActive (false);
 
-            GameObject heroTEst =  GameObject.FindGameObjectWithTag("hero");
+            GameObject heroObj =  GameObject.FindGameObjectWithTag("hero");
 
-            Transform hero_launch = heroTEst.GetComponent<Transform>();
+            Transform hero_launch = heroObj.GetComponent<Transform>();
             // The revived hero is placed 1.5 units below the bottom edge of the camera view and
             // launched upward at 15.
             hero_launch.transform.position = new Vector2(0, MainCamera.transform.position.y - Camera.main.orthographicSize - 1.5f);
@@ -713,8 +713,8 @@ public class menu_in_game : MonoBehaviour
 
 			menu_items [0].SetActive (false);
 
-            GameObject gameTEst = GameObject.FindGameObjectWithTag("touch");
-            create_pad_script playcreatepad = gameTEst.GetComponent<create_pad_script>();
+            GameObject touchObj = GameObject.FindGameObjectWithTag("touch");
+            create_pad_script playcreatepad = touchObj.GetComponent<create_pad_script>();
             // Platforms are removed so the relaunched hero does not land on old ones.
             playcreatepad.destroyPlatform();
 

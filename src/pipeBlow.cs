@@ -29,15 +29,15 @@ public class pipeBlow : MonoBehaviour
 
     void DefineDirection()
     {
-        // This is the pipe parent's x, not the hero's; at exactly 0 blowDirection stays as it was.
-        float heroPosX = myTransform.position.x;
+        // At exactly 0 blowDirection stays as it was.
+        float pipePosX = myTransform.position.x;
 
-        if (heroPosX < 0)
+        if (pipePosX < 0)
         {
             blowDirection = new Vector2(blowForce, 0);
         }
 
-        if (heroPosX > 0)
+        if (pipePosX > 0)
         {
             blowDirection = new Vector2(-blowForce, 0);
         }

@@ -15,7 +15,7 @@ public class satellite_script : MonoBehaviour
     public  float radiusB;
 
     private float timer;
-    private int parm;
+    private int mirror;
     private float height;
     private float alpha;
 
@@ -41,16 +41,16 @@ public class satellite_script : MonoBehaviour
         // The height is taken once, so the ellipse centre does not follow the hero afterwards.
         height = targetTransform.position.y;
 
-        // parm is ±1 and mirrors the ellipse horizontally.
-        parm = Random.Range(0, 2);
-        if(parm == 1)
+        // mirror is ±1 and flips the ellipse horizontally.
+        mirror = Random.Range(0, 2);
+        if(mirror == 1)
         {
-            parm = -1;
+            mirror = -1;
 
         }
         else
         {
-            parm = 1;
+            mirror = 1;
         }
 
    }
@@ -70,7 +70,7 @@ public class satellite_script : MonoBehaviour
         alpha += speedSatellite;
         // alpha grows by speedSatellite each physics step; with speed 1 a full turn takes 2π/0.005
         // ≈ 1257 steps.
-        transform.position = new Vector2(radiusA  * Mathf.Cos(alpha * 0.005f) * parm, radiusB * Mathf.Sin(alpha * 0.005f) + height);
+        transform.position = new Vector2(radiusA  * Mathf.Cos(alpha * 0.005f) * mirror, radiusB * Mathf.Sin(alpha * 0.005f) + height);
     }
 
 
@@ -85,18 +85,18 @@ public class satellite_script : MonoBehaviour
             is_clicked = true;
 
             // Awards 225 to 299 gold; the upper bound is excluded.
-            int a = Random.Range(225, 300);
-            PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + a);
-            global_value.collected_treasure += a;
+            int addGold = Random.Range(225, 300);
+            PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + addGold);
+            global_value.collected_treasure += addGold;
 
             coins_txt = GameObject.Find("Text_Coins").GetComponent<text_coins_script>();
 
-            GameObject t = GameObject.Find("CoinsEffect");
-            t.GetComponent<coinsEffect>().effect();
+            GameObject coinsEff = GameObject.Find("CoinsEffect");
+            coinsEff.GetComponent<coinsEffect>().effect();
 
             
 
-            coins_txt.add_gold(a);
+            coins_txt.add_gold(addGold);
 
             childGoldCollect.SetActive(true);
 

@@ -35,8 +35,8 @@ public class shoot_AI : MonoBehaviour
     {
 
         // Needs a scene object named "batBurst" with an AudioSource.
-        GameObject torchObj = GameObject.Find("batBurst");
-        audioBurst = torchObj.GetComponent<AudioSource>();
+        GameObject batBurstObj = GameObject.Find("batBurst");
+        audioBurst = batBurstObj.GetComponent<AudioSource>();
         GameObject hero = GameObject.FindGameObjectWithTag("hero");
         targetTransform = hero.transform;
         myTransform = this.transform;

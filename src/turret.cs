@@ -34,18 +34,18 @@ public class turret : MonoBehaviour {
     {
         if (isActive)
         {
-            Vector3 vectorToTarget = targetTransform.position;
+            Vector3 targetPosition = targetTransform.position;
         Quaternion rotation;
 
      if (myTransform.position.x < 0)
      {
          // The target is offset by one unit sideways depending on which side of the centre the
          // turret is on.
-         rotation = Quaternion.LookRotation(vectorToTarget - transform.position - Vector3.left);
+         rotation = Quaternion.LookRotation(targetPosition - transform.position - Vector3.left);
      }
      else
      {
-         rotation = Quaternion.LookRotation(vectorToTarget - transform.position - Vector3.right);
+         rotation = Quaternion.LookRotation(targetPosition - transform.position - Vector3.right);
      }
 
      // Clearing x and y leaves a rotation that is not normalized; the Slerp receives it

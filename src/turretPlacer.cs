@@ -21,9 +21,9 @@ public class turretPlacer : MonoBehaviour
     void Placer()
     {
 
-        int a = Random.Range(0, 2);
+        int side = Random.Range(0, 2);
 
-        if (a == 1)
+        if (side == 1)
         {
             gameObject.transform.position = new Vector2(4.6F, gameObject.transform.position.y);
             head.localScale = new Vector3(1f, 1f, 1f);
@@ -33,7 +33,7 @@ public class turretPlacer : MonoBehaviour
             head.localPosition = new Vector3(-headX, 0f, 0f);
             body.localPosition = new Vector3(-bodyX, 0f, 0f);
         }
-        if (a == 0)
+        if (side == 0)
         {
             gameObject.transform.position = new Vector2(-4.6F, gameObject.transform.position.y);
             head.localScale = new Vector3(-1f, 1f, 1f);

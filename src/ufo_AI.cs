@@ -9,11 +9,11 @@ public class ufo_AI : MonoBehaviour
 {
     private GameObject hero;
     private Rigidbody2D heroRigid;
-    private bool flag;
+    private bool inBeam;
     private Vector3 force;
     private Transform ufoTransform;
     public GameObject UFO;
-    private float v;
+    private float forceSign;
     private SpriteRenderer sprite;
     public Sprite goodLight;
     public Sprite badLight;
@@ -52,12 +52,12 @@ public class ufo_AI : MonoBehaviour
         heroRigid = hero.GetComponent<Rigidbody2D>();
         StartCoroutine("ufoLight");
         // Set once at placement, the beam force points from this object toward the UFO; its sign
-        // comes from v.
+        // comes from forceSign.
         force = ufoTransform.position - gameObject.transform.position;
     }
     void OnDisable()
     {
-        flag = false;
+        inBeam = false;
         CancelInvoke();
         StopAllCoroutines();
     }
@@ -65,8 +65,8 @@ public class ufo_AI : MonoBehaviour
     {
         while(true)
         {
-            // In each 4 s cycle the bad light comes on at 1.5 s (v = -1) and the good light at 2.5
-            // s (v = 1).
+            // In each 4 s cycle the bad light comes on at 1.5 s (forceSign = -1) and the good light
+            // at 2.5 s (forceSign = 1).
             Invoke("timerTRUE", 2.5f);
             Invoke("timerFALSE", 1.5f);
             yield return new WaitForSeconds(4f);
@@ -74,36 +74,36 @@ public class ufo_AI : MonoBehaviour
     }
     public void timerTRUE()
     {
-        v = 1f;
+        forceSign = 1f;
         sprite.sprite = goodLight;
     }
     public void timerFALSE()
     {
         sprite.sprite = badLight;
-        v = -1f;
+        forceSign = -1f;
     }
     void OnTriggerEnter2D(Collider2D her)
     {
         // The hero is matched by object name "Hero" here, not by tag as in the other hazards.
         if (her.gameObject.name == "Hero")
         {
-            flag = true;
+            inBeam = true;
         }
     }
     void FixedUpdate()
     {
-        if (flag)
+        if (inBeam)
             hit();
     }
     void hit()
     {
-        heroRigid.AddForce(force * v);
+        heroRigid.AddForce(force * forceSign);
     }
     void OnTriggerExit2D(Collider2D her)
     {
         if (her.gameObject.name == "Hero")
         {
-            flag = false;
+            inBeam = false;
         }
     }
     IEnumerator HeightChecker()

@@ -8,11 +8,11 @@ using Soomla.Profile;
 /// </summary>
 public class worm_AI : MonoBehaviour
 {
-	Vector3[] pathQ;
+	Vector3[] path;
 	public float delay;
 	float y;
 	float startTime;
-	float salt;
+	float beats;
 
 	void OnEnable()
 	{
@@ -20,7 +20,7 @@ public class worm_AI : MonoBehaviour
 		// loops going.
 		CancelInvoke ();
 		startTime = Time.time;
-		salt = 0;
+		beats = 0;
 		LeanTween.cancel (this.gameObject);
 		this.gameObject.GetComponent<SpriteRenderer> ().enabled = false;
 		Invoke ("LeanStart", delay);
@@ -34,38 +34,38 @@ public class worm_AI : MonoBehaviour
 		
 		// Starts only when called within 0.15 s of the expected time; a late call reschedules
 		// to the next 9 s beat instead of starting off-beat.
-		if (Time.time > startTime + delay + 9 * salt - 0.15
-			&& Time.time < startTime + delay + 9 * salt + 0.15) 
+		if (Time.time > startTime + delay + 9 * beats - 0.15
+			&& Time.time < startTime + delay + 9 * beats + 0.15) 
 		{ // 0.15 - tolerance diapasone to prevent repeating leanTween
 			this.gameObject.GetComponent<SpriteRenderer> ().enabled = true;
 			y = this.transform.position.y;
-			pathQ = new Vector3[15];
-			pathQ [0] = new Vector3 (14, y, 0);
-			pathQ [1] = new Vector3 (21, y + 2, 0);
-			pathQ [2] = new Vector3 (14, y, 0);
-			pathQ [3] = new Vector3 (7, y + 2, 0);
-			pathQ [4] = new Vector3 (0, y, 0);
-			pathQ [5] = new Vector3 (-7, y + 2, 0);
-			pathQ [6] = new Vector3 (-14, y, 0);
-			pathQ [7] = new Vector3 (-21, y + 2, 0);
-			pathQ [8] = new Vector3 (-14, y + 4, 0);
-			pathQ [9] = new Vector3 (-7, y + 2, 0);
-			pathQ [10] = new Vector3 (0, y + 4, 0);
-			pathQ [11] = new Vector3 (7, y + 2, 0);
-			pathQ [12] = new Vector3 (14, y + 4, 0);
-			pathQ [13] = new Vector3 (21, y + 2, 0);
-			pathQ [14] = new Vector3 (14, y, 0);
+			path = new Vector3[15];
+			path [0] = new Vector3 (14, y, 0);
+			path [1] = new Vector3 (21, y + 2, 0);
+			path [2] = new Vector3 (14, y, 0);
+			path [3] = new Vector3 (7, y + 2, 0);
+			path [4] = new Vector3 (0, y, 0);
+			path [5] = new Vector3 (-7, y + 2, 0);
+			path [6] = new Vector3 (-14, y, 0);
+			path [7] = new Vector3 (-21, y + 2, 0);
+			path [8] = new Vector3 (-14, y + 4, 0);
+			path [9] = new Vector3 (-7, y + 2, 0);
+			path [10] = new Vector3 (0, y + 4, 0);
+			path [11] = new Vector3 (7, y + 2, 0);
+			path [12] = new Vector3 (14, y + 4, 0);
+			path [13] = new Vector3 (21, y + 2, 0);
+			path [14] = new Vector3 (14, y, 0);
 			// 9 s per pass with loopCount -1 makes the loop endless until OnDisable cancels it.
-			LeanTween.moveSpline (this.gameObject, pathQ, 9f)
+			LeanTween.moveSpline (this.gameObject, path, 9f)
 				.setOrientToPath2d (true)
 				.setLoopClamp()
 				.loopCount=-1;
 		} else {
-			float tmp = Time.time - (startTime + delay + 9 * salt);
-			salt += (float)1;
-			// Example: delay 2, called 0.4 s late gives tmp 0.4, so the retry comes after 9 - 0.4
+			float lateBy = Time.time - (startTime + delay + 9 * beats);
+			beats += (float)1;
+			// Example: delay 2, called 0.4 s late gives lateBy 0.4, so the retry comes after 9 - 0.4
 			// = 8.6 s, on the next beat.
-			Invoke ("LeanStart", 9 - tmp);
+			Invoke ("LeanStart", 9 - lateBy);
 		}
 	}
 
