@@ -34,7 +34,7 @@ public class CloudLocationAI : MonoBehaviour {
 		// One cloud every unDensity units; unDensity must be positive or this loop never ends.
 		while (cloudY < (levelBegining + height)) {
 			
-			GameObject newCloud = (GameObject)Instantiate
+			GameObject newCloud = Instantiate
 				(clouds[Random.Range(0, clouds.Length)], 
 					new Vector3(Random.Range(0, 2)==1 ? Random.Range(-10f, -5f) : Random.Range(5f, 10f),
 						cloudY + Random.Range(-2f, 2f)), 
@@ -51,7 +51,7 @@ public class CloudLocationAI : MonoBehaviour {
 			if(iterator > 4)
 			{
 				iterator = 0;
-				GameObject newCloudOfObfuscation = (GameObject)Instantiate
+				GameObject newCloudOfObfuscation = Instantiate
 					(cloudOfObfuscation, 
 						new Vector3(Random.Range(-3.5f, 3.5f),
 							cloudY + Random.Range(-2f, 2f)), 

@@ -61,7 +61,7 @@ public class GeneratorScript : MonoBehaviour {
 
         // The upper bound is exclusive, so the index stays in range; an empty array throws here.
         int rndBackground = Random.Range(0, availableRooms.Length);
-        GameObject room = (GameObject)Instantiate(availableRooms[rndBackground]);
+        GameObject room = Instantiate(availableRooms[rndBackground]);
 
         float roomWidth = 9.6f;
         // Rooms are 9.6 tall, so an end of 0 gives a center of 4.8 and a span of 0 to 9.6.
@@ -74,14 +74,14 @@ public class GeneratorScript : MonoBehaviour {
 
         //back wall and left side walls
         rnd = Random.Range(0, Wall_Back_Prefabs.Length);
-        GameObject back = (GameObject)Instantiate(Wall_Back_Prefabs[rnd]);
+        GameObject back = Instantiate(Wall_Back_Prefabs[rnd]);
         
         back.transform.parent = roomGO;
         back.transform.localPosition = backwall_pos;
 
             // + left wall
         rnd = Random.Range(0, Wall_L_R_Prefabs.Length);
-        GameObject wallLeft = (GameObject)Instantiate(Wall_L_R_Prefabs[rnd]);
+        GameObject wallLeft = Instantiate(Wall_L_R_Prefabs[rnd]);
 
         wallLeft.transform.parent = roomGO;
         wallLeft.transform.localPosition = leftwall_pos;
@@ -89,19 +89,19 @@ public class GeneratorScript : MonoBehaviour {
         wallLeft.transform.Rotate(new Vector3(0, 0, 180));
             // + right wall
         rnd = Random.Range(0, Wall_L_R_Prefabs.Length);
-        GameObject wallRight = (GameObject)Instantiate(Wall_L_R_Prefabs[rnd]);
+        GameObject wallRight = Instantiate(Wall_L_R_Prefabs[rnd]);
 
         wallRight.transform.parent = roomGO;
         wallRight.transform.localPosition = rightwall_pos;
 
         //Earth under walls
             rnd = Random.Range(0, Earth_L_R_Prefabs.Length);
-        GameObject earthLeft = (GameObject)Instantiate(Earth_L_R_Prefabs[rnd]);
+        GameObject earthLeft = Instantiate(Earth_L_R_Prefabs[rnd]);
         earthLeft.transform.parent = roomGO;
         earthLeft.transform.localPosition = leftearth_pos;
 
             rnd = Random.Range(0, Earth_L_R_Prefabs.Length);
-        GameObject earthRight = (GameObject)Instantiate(Earth_L_R_Prefabs[rnd]);
+        GameObject earthRight = Instantiate(Earth_L_R_Prefabs[rnd]);
         earthRight.transform.parent = roomGO;
         earthRight.transform.localPosition = rightearth_pos;
         

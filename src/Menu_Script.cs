@@ -383,7 +383,7 @@ public class Menu_Script : MonoBehaviour {
         firstTriangleDraw(panelStrength, firstStrTriangle);
         for (int i = 0; i < countStr; i++)
         {
-            GameObject newDrawTriangleStr = Instantiate(triangleStr) as GameObject;
+            GameObject newDrawTriangleStr = Instantiate(triangleStr);
             newDrawTriangleStr.transform.SetParent(panelStrength.transform);
 
             HorizontalLayoutGroup _group = panelStrength.GetComponent<HorizontalLayoutGroup>();
@@ -397,7 +397,7 @@ public class Menu_Script : MonoBehaviour {
         firstTriangleDraw(panelAgility, firstAglTriangle);
         for (int i = 0; i < countAgl; i++)
         {
-            GameObject newDrawTriangleAgl = Instantiate(triangleAgl) as GameObject;
+            GameObject newDrawTriangleAgl = Instantiate(triangleAgl);
             newDrawTriangleAgl.transform.SetParent(panelAgility.transform);
 
             HorizontalLayoutGroup _group = panelAgility.GetComponent<HorizontalLayoutGroup>();
@@ -411,7 +411,7 @@ public class Menu_Script : MonoBehaviour {
         endTriangleDraw(panelAgility, endTriangle, countAgl);
         for (int i = 0; i < countInt; i++)
         {
-            GameObject newDrawTriangleInt = Instantiate(triangleInt) as GameObject;
+            GameObject newDrawTriangleInt = Instantiate(triangleInt);
             newDrawTriangleInt.transform.SetParent(panelIntellect.transform);
 
             HorizontalLayoutGroup _group = panelIntellect.GetComponent<HorizontalLayoutGroup>();
@@ -424,7 +424,7 @@ public class Menu_Script : MonoBehaviour {
     public void firstTriangleDraw( GameObject panleTriangle, GameObject firstTriangle) {
         //Первый треугольник
         int wOneTriangle = Convert.ToInt32(Screen.width * 0.5 / 22d);
-        GameObject firstTrigStr = Instantiate(firstTriangle) as GameObject;
+        GameObject firstTrigStr = Instantiate(firstTriangle);
         firstTrigStr.transform.SetParent(panleTriangle.transform);
 
         HorizontalLayoutGroup _gr = panleTriangle.GetComponent<HorizontalLayoutGroup>();
@@ -434,7 +434,7 @@ public class Menu_Script : MonoBehaviour {
     public void endTriangleDraw(GameObject panleTriangle , GameObject firstTriangle, int value) {    
 
         int wOneTriangle = Convert.ToInt32(Screen.width * 0.5 / 22d);     
-        GameObject firstTrigStr = Instantiate(firstTriangle) as GameObject;
+        GameObject firstTrigStr = Instantiate(firstTriangle);
         firstTrigStr.transform.SetParent(panleTriangle.transform);
 
         HorizontalLayoutGroup _gr = panleTriangle.GetComponent<HorizontalLayoutGroup>();

@@ -62,7 +62,7 @@ public class worm_AI : MonoBehaviour
 				.loopCount=-1;
 		} else {
 			float lateBy = Time.time - (startTime + delay + 9 * beats);
-			beats += (float)1;
+			beats += 1;
 			// Example: delay 2, called 0.4 s late gives lateBy 0.4, so the retry comes after 9 - 0.4
 			// = 8.6 s, on the next beat.
 			Invoke ("LeanStart", 9 - lateBy);
