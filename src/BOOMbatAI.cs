@@ -160,7 +160,6 @@ public class BOOMbatAI : MonoBehaviour {
 	//bat fly to hero
 	IEnumerator BatFly()
 	{
-		bool b = true;
 		int anim = 0;
 		int anim2 = 0;
 		bool cacheForParticle = false;
@@ -178,7 +177,7 @@ public class BOOMbatAI : MonoBehaviour {
 				anim2 = 0;
 
 				// The trail particle toggles on or off every fourth animation frame.
-				cacheForParticle ^= b;
+				cacheForParticle = !cacheForParticle;
 				particle.SetActive (cacheForParticle);
 			}
 			
@@ -191,7 +190,7 @@ public class BOOMbatAI : MonoBehaviour {
 	{
 		while (true) 
 		{
-			distance_to_target = Vector3.Distance (transform.position,  target_to_follow.transform.position + new Vector3(0f, 0f, 0f));
+			distance_to_target = Vector3.Distance (transform.position,  target_to_follow.transform.position);
 
 			yield return new WaitForSeconds (0.1f);
 		}

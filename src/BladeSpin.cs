@@ -17,7 +17,6 @@ public class BladeSpin : MonoBehaviour
 
     IEnumerator Spin()
     {
-        bool b = true;
         var i = 0;
         while (true)
         {
@@ -27,7 +26,7 @@ public class BladeSpin : MonoBehaviour
             if (i >= 4)
             {
                 i = 0;
-                myRenderer.flipX = myRenderer.flipX ^ b;
+                myRenderer.flipX = !myRenderer.flipX;
             }
             yield return new WaitForSeconds(0.01f);
         }

@@ -60,13 +60,12 @@ public class Gold_Reward : MonoBehaviour {
 
 
 		// speed = cost / jump time * height
-		float tmp2 = global_value.height - global_value.starting_position - heightBuyout;
 		float time = global_value.jumpTime - jumpTimeBeforeBuyout; // time
 		if (cost<0){
 			cost=1;}
 		// Zero time yields infinity or NaN; the range check below then keeps reward_speed at its
 		// earlier value.
-		float reward_speedbefore = cost / time *tmp2;
+		float reward_speedbefore = cost / time *hgt;
 
 		// Outside 3 to 3000 the speed reward is not updated and keeps the last value.
 		if (reward_speedbefore > 3 && reward_speedbefore < 3000) {

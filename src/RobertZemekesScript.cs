@@ -6,7 +6,6 @@ public class RobertZemekesScript : MonoBehaviour {
 	void Start () {
         // Orthographic size is half the view height, so this keeps the visible width fixed at 20.6
         // world units.
-        float j = 10.3f * Screen.height / Screen.width; 
-        Camera.main.orthographicSize = j;
+        Camera.main.orthographicSize = 10.3f * Screen.height / Screen.width;
     }
 }

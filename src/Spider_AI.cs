@@ -88,8 +88,7 @@ public class Spider_AI : MonoBehaviour {
     }
     public void destroyPlatform()
     {
-        Transform trPlatform = transformPlatform;
-        razorBurst(trPlatform);
+        razorBurst(transformPlatform);
         script.destroyPlatform();
     }
     void OnTriggerEnter2D(Collider2D her)

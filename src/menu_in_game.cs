@@ -473,8 +473,7 @@ public class menu_in_game : MonoBehaviour
 			// Purchase goes through only if the balance stays at zero or above; otherwise the
 			// shortfall is shown in the current language.
 			if (PlayerPrefs.GetInt ("gold") - money >= 0) {
-				int currentCOINS = PlayerPrefs.GetInt ("gold");
-				PlayerPrefs.SetInt ("gold", currentCOINS - money);
+				PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") - money);
 				coinsTextPanel.text = PlayerPrefs.GetInt ("gold").ToString ();
 
 
@@ -686,7 +685,6 @@ public class menu_in_game : MonoBehaviour
 		{
             countBuyout++;
 
-			int currentCoins = PlayerPrefs.GetInt ("gold");
 			PlayerPrefs.SetInt ("gold", coins);
 
             scriptTextCoins.UpdateCurrentGold();

@@ -24,8 +24,7 @@ public class turret : MonoBehaviour {
 
     void Placer()
     {
-        GameObject a = GameObject.FindGameObjectWithTag("hero");
-        targetTransform = a.transform;
+        targetTransform = GameObject.FindGameObjectWithTag("hero").transform;
         myTransform = this.transform;
         isActive = true;
     }
