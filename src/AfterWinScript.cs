@@ -15,10 +15,10 @@ public class AfterWinScript : MonoBehaviour
   public Transform heroTransform;
   void OnEnable()
   {
-    StartCoroutine("BoomBoomBoom");
-    StartCoroutine("blackJack");
+    StartCoroutine("ReleaseAndFloat");
+    StartCoroutine("CreditsChecker");
   }
-  IEnumerator BoomBoomBoom()
+  IEnumerator ReleaseAndFloat()
   {
     yield return new WaitForSeconds(1.5f);
     rope.SetActive(false);
@@ -36,7 +36,7 @@ public class AfterWinScript : MonoBehaviour
       yield return new WaitForSeconds(0.033f);
     }
   }
-  IEnumerator blackJack()
+  IEnumerator CreditsChecker()
   {
     while (true)
     {

@@ -82,7 +82,7 @@ public class firefly_AI : MonoBehaviour
         LeanTween.moveSpline(gameObject, vectors, 6f).setLoopClamp().loopCount = -1;
 
         StartCoroutine("animator");
-        StartCoroutine("SelfDestroy3000");
+        StartCoroutine("SelfDestroy");
     }
 
     void OnTriggerEnter2D(Collider2D her)
@@ -139,7 +139,7 @@ public class firefly_AI : MonoBehaviour
         }
     }
 
-    IEnumerator SelfDestroy3000()
+    IEnumerator SelfDestroy()
     {
         while(true)
         {

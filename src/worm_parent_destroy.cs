@@ -11,7 +11,7 @@ public class worm_parent_destroy : MonoBehaviour {
 		hero = GameObject.FindWithTag ("hero").GetComponent<Transform>();
 		my_transform=this.GetComponent<Transform>();
 		StopAllCoroutines ();
-		StartCoroutine ("SelfDestroy3000");
+		StartCoroutine ("SelfDestroy");
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class worm_parent_destroy : MonoBehaviour {
 	/// Polls once a second; once the hero is more than 25 units above, the object goes back to the
 	/// pool.
 	/// </summary>
-	IEnumerator SelfDestroy3000(){
+	IEnumerator SelfDestroy(){
 		while (true) {
 			if(hero.position.y - my_transform.position.y > 25){
 				SpawningPool.ReturnToCache(this.gameObject);
